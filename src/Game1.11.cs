@@ -13,86 +13,6 @@ namespace AdamantAntsXBOX
 {
     public partial class Game1 : Game
     {
-        Texture2D TEXcurrentTerrain;
-        
-        SoundEffect FXdive;
-        SoundEffectInstance FXjackHammerInstance;
-        SoundEffect FXshieldCrackle;
-        SoundEffect FXmortarLaunch;
-        SoundEffect FXbirdAttack, FXbirdDie;
-        SoundEffect FXairstrikeFlyby;
-        Circle birdCircle;
-        Circle atomCircle;
-
-        //terrainColor array used for pixel detection
-        Color[] COLterrainData;
-
-        //Game Objects, used for instantiation only
-        
-        Card card;
-        Mortar mortar;
-        Airstrike airstrike;
-        Bird bird;
-        Feather feather;
-        Message message;
-        Morph morph;
-        Ghost ghost;
-
-        //random generator
-        Random randomizer;
-        
-        //screenSize
-        int screenWidth;
-        int screenHeight;
-
-        //assets
-        Song[] songList;
-        SoundEffect[] FXwaterSplash;
-        SoundEffect[] FXbirdNoise;
-
-        //Textures
-        Texture2D[] TEXcard;
-
-        //SETTINGS
-        GameSettings gameSettings;
-        Player player;
-
-        //lists
-        //conveyorbelt = list of cards
-        List<Card> myCardList;
-        //ant object list
-        List<Ant> myAntList;
-        //mortar list
-        List<Mortar> myMortarList;
-        List<Mortar> myMortarDeleteList;
-        //airstrike list
-        List<Airstrike> myAirstrikeList;
-        List<Airstrike> myAirstrikeDeleteList;
-        //atombomb
-        AtomBomb atomBomb;
-        //bird objects
-        List<Bird> myBirdList;
-        List<Bird> myBirdAddList;
-        List<Bird> myBirdDeleteList;
-
-        //feathers
-        List<Feather> myFeatherList;
-        List<Feather> myFeatherDeleteList;
-
-        //worms
-        List<Worm> myWormList;
-
-        //headsup display messages
-        List<Message> myMessageList;
-        List<Message> myMessageDeleteList;
-
-        //morphs
-        List<Morph> myMorphList;
-        List<Morph> myMorphDeleteList;
-
-        //ghosts
-        List<Ghost> myGhostList;
-        List<Ghost> myGhostDeleteList;
 
         // level update - fading, changing stages etc.
         public void updateLevel()
@@ -913,6 +833,67 @@ namespace AdamantAntsXBOX
                 }
                 myGhostDeleteList.Clear();
             }
+        }
+
+        /// <summary>
+        /// One row of the mission select per level, 150 pixels apart to match the rows that are
+        /// drawn and hit-tested around each position.
+        /// </summary>
+        public void createLevelItems()
+        {
+            for (int i = 1; i <= 12; i++)
+            {
+                levelItem = new LevelItem();
+                levelItem.levelNumber = i;
+                levelItem.position = new Vector2(100, (i - 1) * 150);
+                myLevelItemList.Add(levelItem);
+            }
+        }
+
+        /// <summary>
+        /// Now and then launches a firework from the bottom of the view to burst at its range.
+        /// </summary>
+        public void createFirework()
+        {
+            if (randomizer.Next(0, 30) == 0)
+            {
+                firework = new Firework();
+                firework.position = new Vector2(player.cameraPosition.X + randomizer.Next(0, screenWidth), screenHeight);
+                firework.range = randomizer.Next(300, 600);
+                firework.scale = randomizer.Next(5, 15) / 10f;
+                myFireworkList.Add(firework);
+            }
+        }
+
+        public void updateFirework()
+        {
+            foreach (Firework myFirework in myFireworkList)
+            {
+                myFirework.position.Y -= 5;
+                myFirework.distance += 5;
+                if (myFirework.distance >= myFirework.range)
+                {
+                    createExplosion(myFirework.position, myFirework.scale);
+                    myFireworkDeleteList.Add(myFirework);
+                }
+            }
+
+            if (myFireworkDeleteList.Count > 0)
+            {
+                foreach (Firework myFireworkDelete in myFireworkDeleteList)
+                {
+                    myFireworkList.Remove(myFireworkDelete);
+                }
+                myFireworkDeleteList.Clear();
+            }
+        }
+
+        /// <summary>
+        /// part as a percentage of whole.
+        /// </summary>
+        public float calculateRelativePercentage(float part, float whole)
+        {
+            return part * 100 / whole;
         }
     }
 }

@@ -785,6 +785,59 @@ namespace AdamantAntsXBOX
             player.saving = false;
         }
 
+        // load from device
+        private void LoadFromDevice(IAsyncResult result)
+        {
+            device = StorageDevice.EndShowSelector(result);
+
+            if (device != null)
+            {
+                try
+                {
+                    IAsyncResult r = device.BeginOpenContainer(player.containerName, null, null);
+
+                    result.AsyncWaitHandle.WaitOne();
+
+                    StorageContainer container = device.EndOpenContainer(r);
+
+                    // With no save yet, saveData keeps its defaults.
+                    if (container.FileExists(player.filename))
+                    {
+                        Stream stream = container.OpenFile(player.filename, FileMode.Open);
+
+                        System.Xml.Serialization.XmlSerializer serializer =
+                            new System.Xml.Serialization.XmlSerializer(typeof(SaveData));
+
+                        saveData = (SaveData)serializer.Deserialize(stream);
+
+                        stream.Close();
+                    }
+
+                    container.Dispose();
+
+                    result.AsyncWaitHandle.Close();
+                }
+                catch
+                {
+                }
+            }
+
+            player.loading = false;
+        }
+
+        /// <summary>
+        /// Only a profile signed in to Live and allowed to buy content can open the marketplace.
+        /// </summary>
+        private bool CanPlayerBuyGame(PlayerIndex playerIndex)
+        {
+            SignedInGamer gamer = Gamer.SignedInGamers[(int)playerIndex];
+
+            if (gamer == null || gamer.IsSignedInToLive == false)
+                return false;
+
+            return gamer.Privileges.AllowPurchaseContent;
+        }
+
         /// <summary>
         /// This follows the same pattern as InitiateSave. LoadFromDevice is expected to clear
         /// player.loading when it finishes.

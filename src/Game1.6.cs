@@ -23,30 +23,30 @@ namespace AdamantAntsXBOX
             if (button == 0)
             {
                     stringOffset = (ScreenWidth / 2) - (int)stringDimensions.X / 2;
-                    spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 2, ((int)screenHeight * customHeight) + 2), new Color(0, 0, 0, drawColor.A));
+                    spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 2, ((int)screenHeight * customHeight) + 2), new Color(0, 0, 0, (int)drawColor.A));
                     spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset, ((int)screenHeight * customHeight)), drawColor);
             }
             if (button == 1)
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.65f) + 3), new Color(0, 0, 0, drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.65f) + 3), new Color(0, 0, 0, (int)drawColor.A));
                 spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.65f)), drawColor);
             }
             
             if (button == 2)
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.7f) + 3), new Color(0, 0, 0, drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.7f) + 3), new Color(0, 0, 0, (int)drawColor.A));
                 spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.7f)), drawColor);
             }
             
             if (button == 3)
 
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.75f) + 3), new Color(0, 0, 0, drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.75f) + 3), new Color(0, 0, 0, (int)drawColor.A));
                 spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.75f)), drawColor);
             }
             if (button == 4)
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.8f) + 3), new Color(0, 0, 0, drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.8f) + 3), new Color(0, 0, 0, (int)drawColor.A));
                 spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.8f)), drawColor);
             }
 
@@ -61,31 +61,31 @@ namespace AdamantAntsXBOX
             if (button == 0)
             {
                 stringOffset = (ScreenWidth / 2) - (int)stringDimensions.X / 2;
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 2, customHeight + 2), new Color(0, 0, 0, drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 2, customHeight + 2), new Color(0, 0, 0, (int)drawColor.A));
                 spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset, customHeight), drawColor);
             }
 
             if (button == 1)
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.65f) + 3), new Color(0, 0, 0, drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.65f) + 3), new Color(0, 0, 0, (int)drawColor.A));
                 spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.65f)), drawColor);
             }
 
             if (button == 2)
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.7f) + 3), new Color(0, 0, 0, drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.7f) + 3), new Color(0, 0, 0, (int)drawColor.A));
                 spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.7f)), drawColor);
             }
 
             if (button == 3)
 
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.75f) + 3), new Color(0, 0, 0, drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.75f) + 3), new Color(0, 0, 0, (int)drawColor.A));
                 spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.75f)), drawColor);
             }
             if (button == 4)
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.8f) + 3), new Color(0, 0, 0, drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.8f) + 3), new Color(0, 0, 0, (int)drawColor.A));
                 spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.8f)), drawColor);
             }
 
@@ -354,21 +354,21 @@ namespace AdamantAntsXBOX
                 {
                     if (gameSettings.resolution == 1280)
                     {
-                        if (menuItem.menuItem == (int)menu.menuItem.Start)
+                        if (menuItem.menuItem == (int)Menu.menuItem.Start)
                             menuItem.position.Y = 290;
-                        if (menuItem.menuItem == (int)menu.menuItem.Options)
+                        if (menuItem.menuItem == (int)Menu.menuItem.Options)
                             menuItem.position.Y = 340;
-                        if (menuItem.menuItem == (int)menu.menuItem.Exit)
+                        if (menuItem.menuItem == (int)Menu.menuItem.Exit)
                             menuItem.position.Y = 390;
 
                     }
                     if (gameSettings.resolution == 1920)
                     {
-                        if (menuItem.menuItem == (int)menu.menuItem.Start)
+                        if (menuItem.menuItem == (int)Menu.menuItem.Start)
                             menuItem.position.Y = 590;
-                        if (menuItem.menuItem == (int)menu.menuItem.Options)
+                        if (menuItem.menuItem == (int)Menu.menuItem.Options)
                             menuItem.position.Y = 640;
-                        if (menuItem.menuItem == (int)menu.menuItem.Exit)
+                        if (menuItem.menuItem == (int)Menu.menuItem.Exit)
                             menuItem.position.Y = 690;
 
                     }
@@ -847,7 +847,7 @@ namespace AdamantAntsXBOX
                     cloud.rotation = randomizer.Next(-5, 5) / 100f;
                     cloud.scale = randomizer.Next(20, 40) / 10f;
                     if (!isStormCloud)
-                        cloud.color = new Color(255, 255, 255, (byte)randomizer.Next(150, 200));
+                        cloud.color = new Color(255, 255, 255, (int)(byte)randomizer.Next(150, 200));
 
                     else
                         cloud.color = new Color(50, 50, 50, 255);

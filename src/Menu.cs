@@ -33,5 +33,15 @@ namespace AdamantAntsXBOX
         public bool loadingText = false;
 
         public float level2ItemHeight;
+
+        /// <summary>
+        /// The item numbers of the pause menu's entries.
+        /// </summary>
+        public enum menuItem
+        {
+            Start = 1,
+            Options = 2,
+            Exit = 3
+        }
 	}
 }
