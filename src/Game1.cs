@@ -590,14 +590,14 @@ namespace AdamantAntsXBOX
             //Graphics
              graphics.PreferMultiSampling = false;
                 // The back buffer size only takes effect when the device is created or
-                // ApplyChanges is called; setting it here in Initialize, before the device is
-                // first used, lets the 1280x720 full-screen mode apply without a separate
-                // ApplyChanges call.
+                // ApplyChanges is called; the device already exists here, so ApplyChanges below
+                // applies the 1280x720 full-screen mode.
                 graphics.PreferredBackBufferWidth = screenWidth;
                 graphics.PreferredBackBufferHeight = screenHeight;
                 // Full-screen together with the 1280x720 back buffer gives the display mode the
                 // game is laid out for.
                 graphics.IsFullScreen = true;
+                graphics.ApplyChanges();
                            
 
              ///========================

@@ -120,6 +120,9 @@ namespace Microsoft.Xna.Framework.GamerServices
             Microsoft.Xna.Framework.Input.VirtualGamePad.Update();
         }
 
+        /// <summary>
+        /// Forgets the virtual pad before the game shuts SDL down.
+        /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (disposing)
