@@ -889,11 +889,12 @@ namespace AdamantAntsXBOX
         }
 
         /// <summary>
-        /// part as a percentage of whole.
+        /// part as a whole-number percentage of whole. The score screen counts it down one unit
+        /// at a time and fixes the score when exactly 1 is left, so it must not have a fraction.
         /// </summary>
         public float calculateRelativePercentage(float part, float whole)
         {
-            return part * 100 / whole;
+            return (int)(part * 100 / whole);
         }
     }
 }

@@ -2440,7 +2440,8 @@ namespace AdamantAntsXBOX
                                 {
                                     // If the level was finished, the next level is built before
                                     // the reset, so the save made below records progress past it.
-                                    if(player.levelComplete == true)
+                                    // After the last level, 12, there is no next level to build.
+                                    if(player.levelComplete == true && player.currentLevel < 12)
                                     {
                                         player.currentLevel += 1;
                                         createLevel(player.currentLevel);
@@ -2559,7 +2560,7 @@ namespace AdamantAntsXBOX
                                 // button it does not wait for calculationsComplete.
                                 if(player.scoreCalculated <= 0)
                                 {
-									if (player.levelComplete == true)
+									if (player.levelComplete == true && player.currentLevel < 12)
 									{
 										player.currentLevel += 1;
 										createLevel(player.currentLevel);
