@@ -2552,6 +2552,7 @@ namespace AdamantAntsXBOX
 
                                 FXhudBar.Play();
                             }
+                        }
 
 							if ((currentKeyboardState.IsKeyDown(Keys.Escape) && lastKeyState.IsKeyUp(Keys.Escape)) || ((currentPadState.IsButtonDown(Buttons.B) && lastPadState.IsButtonUp(Buttons.B))))
 							{
@@ -2585,7 +2586,6 @@ namespace AdamantAntsXBOX
 									InitiateSave();
 								}
 							}
-                        }
 
                         if (menuItem.menuIndex == 12)
                         {

@@ -71,6 +71,12 @@ namespace Tests
                 Assert.Equal(3, run.Player.gameState);
                 Assert.Equal(1, run.Menu.currentMenu);
 
+                // B alone leaves the same way.
+                ToScoreScreen(run, 12, true);
+                run.Press(Buttons.B);
+                Assert.Equal(3, run.Player.gameState);
+                Assert.Equal(1, run.Menu.currentMenu);
+
                 ToScoreScreen(run, 12, true);
                 ChooseResult(run, "CONTINUE");
                 Assert.Equal(6, run.Player.gameState);
