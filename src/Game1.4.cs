@@ -277,7 +277,11 @@ namespace AdamantAntsXBOX
                                 }
                             }
                             else
+                            {
+                                // A locked row clears the choice, so choosing it loads nothing.
                                 levelItem.levelIsHighlighted = false;
+                                player.levelToLoad = 0;
+                            }
                         }
                         else
                             levelItem.levelIsHighlighted = false;
@@ -298,7 +302,8 @@ namespace AdamantAntsXBOX
                         {
                             // A level is loaded only if it is unlocked and above 0. levelToLoad
                             // stays at its old value after the cursor leaves a row, so a click in
-                            // empty space loads the level that was last highlighted.
+                            // empty space loads the level that was last highlighted, but not after
+                            // the cursor passed over a locked row.
                             if (player.levelToLoad <= saveData.level && player.levelToLoad > 0)
                             {
                                 FXsunCollected.Play();
