@@ -96,6 +96,7 @@ namespace Tests
             using (GameRun run = new GameRun())
             {
                 GameSettings settings = run.Get<GameSettings>("gameSettings");
+                BloomComponent bloom = run.Get<BloomComponent>("bloom");
                 string shown = Shown(() =>
                 {
                     ToMainMenu(run);
@@ -118,6 +119,8 @@ namespace Tests
                 Assert.Equal(1920, run.Get<int>("screenWidth"));
                 Assert.Equal(1080, run.Game.GraphicsDevice.PresentationParameters.BackBufferHeight);
                 Assert.Equal(1920, run.Get<Microsoft.Xna.Framework.Graphics.RenderTarget2D>("renderTarget").Width);
+                Assert.NotSame(bloom, run.Get<BloomComponent>("bloom"));
+                Assert.True(run.Game.GraphicsDevice.PresentationParameters.MultiSampleCount > 0);
 
                 // Back to 1280, with bloom on again for the next level.
                 run.Choose("VIDEO");
