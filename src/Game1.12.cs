@@ -92,6 +92,8 @@ namespace AdamantAntsXBOX
         {
             player.beginFailureCheckTimer = 0;
             player.wormSpawnTimer = 0;
+            // updateWeather only brings storms while a game is in progress.
+            menu.gameInProgress = true;
 
             // createLevel sets collectedSunValue to 0, while resetVariables sets it to 10000. The
             // value that stands is whichever of the two ran last.
