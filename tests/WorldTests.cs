@@ -25,6 +25,18 @@ namespace Tests
             run.Call("createLevel", level);
         }
 
+        /// <summary>
+        /// Keeps an ant standing unhurt at a place for the next frame.
+        /// </summary>
+        static void Hold(Ant ant, Vector2 position)
+        {
+            ant.position = position;
+            ant.health = 100;
+            ant.action = 0;
+            ant.fallSpeed = 0;
+            ant.isFalling = false;
+        }
+
         static List<T> List<T>(GameRun run, string name)
         {
             return run.Get<List<T>>(name);
@@ -112,14 +124,13 @@ namespace Tests
                 List<Helicopter> helicopters = List<Helicopter>(run, "myHelicopterList");
                 run.Until(() => ants.Count > 0 && worms.Count > 0, 1200);
                 Ant ant = ants[0];
-                Flag flag = flags[0];
+                Flag flag = flags[1];
                 Worm guard = worms[0];
 
                 // A worm within 200 keeps the ant from taking the flag.
                 for (int i = 0; i < 300; i++)
                 {
-                    ant.position = flag.position;
-                    ant.health = 100;
+                    Hold(ant, flag.position);
                     guard.position = new Vector2(flag.position.X + 150, flag.position.Y);
                     run.Frames(1);
                 }
@@ -128,11 +139,10 @@ namespace Tests
                 // With the worms sent away, the ant captures it.
                 run.Until(() =>
                 {
-                    ant.position = flag.position;
-                    ant.health = 100;
+                    Hold(ant, flag.position);
                     foreach (Worm w in worms)
                         if (Vector2.Distance(w.position, flag.position) < 300)
-                            w.position.X = flag.position.X + 1000;
+                            w.position.X = flag.position.X + (flag.position.X > 1000 ? -400 : 400);
                     return flag.type == 1;
                 }, 600);
                 run.Frames(1);
@@ -142,7 +152,8 @@ namespace Tests
                 Assert.Equal(reinforcements, helicopters.FindAll(h => !h.belongsToAnts && h.startPosition.Y == -300).Count);
 
                 // A worm reaching the flag takes it back.
-                run.Until(() => { guard.position = flag.position; return flag.type == 2; }, 60);
+                Worm taker = worms.Find(w => !w.isDead);
+                run.Until(() => { taker.position = flag.position; return flag.type == 2; }, 60);
                 Assert.Contains(List<Message>(run, "myMessageList"), m => m.message == "The Enemy Has Captured A Flag!");
             }
         }
