@@ -23,6 +23,8 @@ namespace Tests
         public GameRun()
         {
             VirtualGamePad.Held = 0;
+            // One Update and one Draw a frame, however busy the machine is.
+            Game.IsFixedTimeStep = false;
             Game.RunOneFrame();
         }
 

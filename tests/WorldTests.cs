@@ -94,7 +94,7 @@ namespace Tests
                 run.Call("createAirstrike", worms[0].position, 5);
                 List<Airstrike> strikes = List<Airstrike>(run, "myAirstrikeList");
                 run.Until(() => mortars.Count > 0, 600);
-                run.Until(() => strikes.Count == 0 && mortars.Count == 0, 1200);
+                run.Until(() => strikes.Count == 0 && mortars.Count == 0, 3000);
 
                 // Atom bombs fall until the worm dies; it is then counted and removed.
                 Worm worm = worms[0];
@@ -104,7 +104,7 @@ namespace Tests
                     if (!bomb.isDropped && !worm.isDead)
                         run.Call("createAtomBomb", worm.position);
                     return worm.isDead;
-                }, 1200);
+                }, 3000);
                 run.Until(() => !worms.Contains(worm), 3000);
                 Assert.True(run.Player.wormsKilled >= 1);
             }
