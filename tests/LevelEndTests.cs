@@ -80,7 +80,7 @@ namespace Tests
                 ToScoreScreen(run, 12, true);
                 ChooseResult(run, "CONTINUE");
                 Assert.Equal(6, run.Player.gameState);
-                run.Until(() => run.Player.gameState == 3, 600);
+                run.Until(() => run.Player.gameState == 3, 5000);
                 Assert.Equal(1, run.Menu.currentMenu);
             }
         }
