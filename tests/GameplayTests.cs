@@ -86,5 +86,134 @@ namespace Tests
                 Assert.True(Solid(run, 1000, 641));
             }
         }
+
+        /// <summary>
+        /// Holds the buttons for the given number of frames, then lets go.
+        /// </summary>
+        static void Hold(GameRun run, Buttons buttons, int frames)
+        {
+            VirtualGamePad.Held = buttons;
+            run.Frames(frames);
+            VirtualGamePad.Held = 0;
+        }
+
+        /// <summary>
+        /// Drops a sun at the cursor, as updateSun does at random places.
+        /// </summary>
+        static void DropSun(GameRun run)
+        {
+            SunCollectible sun = new SunCollectible();
+            sun.position = run.Player.cursorAbsolutePosition;
+            sun.targetDropDistance = (int)sun.position.Y;
+            run.Get<List<SunCollectible>>("mySunCollectibleList").Add(sun);
+        }
+
+        [Fact]
+        public void CardsFromPadAndConveyorCommandTheAntsAndDeformTheTerrain()
+        {
+            using (GameRun run = new GameRun())
+            {
+                NewGame(run);
+                Continue(run);
+                Player p = run.Player;
+                List<Ant> ants = run.Get<List<Ant>>("myAntList");
+                List<Card> cards = run.Get<List<Card>>("myCardList");
+                Card pickAxe = cards.Find(c => c.type == 2), jackHammer = cards.Find(c => c.type == 3);
+                Assert.False(pickAxe.isCharged || jackHammer.isCharged);
+                run.Until(() => ants.Count == 2 && ants.TrueForAll(a => a.action == 0 && !a.isFalling), 1200);
+
+                // The left stick moves the cursor, the right stick the camera.
+                Vector2 cursor = p.mousePosition, camera = p.cameraPosition;
+                Hold(run, Buttons.LeftThumbstickUp | Buttons.RightThumbstickRight, 5);
+                Assert.True(p.mousePosition.Y < cursor.Y - 20);
+                Assert.True(p.cameraPosition.X > camera.X + 20);
+
+                // The cards charge by themselves.
+                run.Until(() => pickAxe.isCharged && jackHammer.isCharged, 600);
+
+                // LB picks the pick-axe on the pad; A on an ant takes it, the stick aims and A digs.
+                run.Press(Buttons.LeftShoulder);
+                Assert.Equal(2, p.currentCard);
+                Ant digger = ants[0];
+                PointAtAnt(run, digger);
+                run.Press(Buttons.A);
+                Assert.True(p.antSelected);
+                Hold(run, Buttons.LeftThumbstickDown, 20);
+                run.Press(Buttons.A);
+                Assert.Equal(2, digger.action);
+                Assert.False(pickAxe.isCharged);
+                run.Frames(30);
+                Assert.InRange(digger.position.Y, 462, 500);
+                Assert.False(Solid(run, digger.position.X, digger.position.Y - 20));
+
+                // On the conveyor, A on the lower half of the jackhammer card, then on the other ant.
+                Ant driller = ants[1];
+                p.mousePosition = jackHammer.position + new Vector2(25, 50);
+                run.Press(Buttons.A);
+                Assert.True(p.cardSelected);
+                Assert.Equal(3, p.currentCard);
+                PointAtAnt(run, driller);
+                run.Press(Buttons.A);
+                Assert.Equal(3, driller.action);
+                Vector2 drill = driller.position + new Vector2(0, 5);
+                Assert.True(Solid(run, drill.X, drill.Y));
+                run.Frames(30);
+                Assert.True(driller.position.Y > drill.Y + 10);
+                Assert.False(Solid(run, drill.X, drill.Y));
+
+                // A on a sun collects it.
+                DropSun(run);
+                run.Press(Buttons.A);
+                run.Until(() => p.collectedSun == 1, 120);
+                Assert.Equal(50, p.collectedSunValue);
+
+                // Level 10, built as the mission select does, hands out the other cards. RB steps
+                // the pad's card on; A on an idle ant (a second A aims the mortar) applies it.
+                run.Call("clearLists");
+                run.Call("resetVariables");
+                p.currentLevel = 10;
+                run.Call("createLevel", 10);
+                Assert.Equal(9, p.availableCards);
+                p.levelHasBirds = false;
+                System.Predicate<Ant> idle = a => a.action == 0 && !a.isFalling && a.position.Y > 400;
+                run.Press(Buttons.RightShoulder);
+                Assert.Equal(3, p.currentCard);
+                int[] types = { 5, 7, 4, 9, 6, 8 }, actions = { 12, 7, 4, 9, 6, 8 };
+                Ant bomber = null;
+                Vector2 blast = Vector2.Zero;
+                for (int i = 0; i < types.Length; i++)
+                {
+                    run.Press(Buttons.RightShoulder);
+                    Assert.Equal(types[i], p.currentCard);
+                    cards.Find(c => c.type == types[i]).isCharged = true;
+                    run.Until(() => ants.Exists(idle), 1500);
+                    Ant ant = ants.Find(idle);
+                    PointAtAnt(run, ant);
+                    run.Press(Buttons.A);
+                    if (types[i] == 8)
+                        run.Press(Buttons.A);
+                    Assert.Equal(actions[i], ant.action);
+                    if (types[i] == 9)
+                    {
+                        bomber = ant;
+                        blast = ant.position + new Vector2(0, 10);
+                        Assert.True(Solid(run, blast.X, blast.Y));
+                    }
+                }
+
+                // Past the last slot RB reaches Cancel Action, which puts a busy ant back to walking.
+                Ant traffic = ants.Find(a => a.action == 12);
+                run.Press(Buttons.RightShoulder);
+                run.Press(Buttons.RightShoulder);
+                Assert.Equal(11, p.currentCard);
+                PointAtAnt(run, traffic);
+                run.Press(Buttons.A);
+                Assert.Equal(0, traffic.action);
+
+                // The suicide ant's blast clears the ground where it stood.
+                run.Until(() => !ants.Contains(bomber), 600);
+                Assert.False(Solid(run, blast.X, blast.Y));
+            }
+        }
     }
 }
