@@ -591,6 +591,9 @@ namespace AdamantAntsXBOX
                                 player.tutorialColor.A = 0;
                                 player.tutorialNumber++;
                                 player.tutorialPosition = 0;
+                                // The last goal keeps setting tutorialNext through the fade-out,
+                                // so it is cleared here, or the next hint would pass unmet.
+                                player.tutorialNext = false;
 
                             }
 

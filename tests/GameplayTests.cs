@@ -215,5 +215,64 @@ namespace Tests
                 Assert.False(Solid(run, blast.X, blast.Y));
             }
         }
+
+        /// <summary>
+        /// Once the hint is fading out, skips the fade and the pause before the next hint, then
+        /// the next hint's fade-in.
+        /// </summary>
+        static void NextHint(GameRun run, int number)
+        {
+            Player p = run.Player;
+            Assert.Equal(2, p.tutorialPosition);
+            p.tutorialColor.A = 1;
+            p.tutorialTimer = p.tutorialThreshold;
+            run.Frames(1);
+            Assert.Equal(number, p.tutorialNumber);
+            p.tutorialColor.A = 254;
+            run.Frames(1);
+            Assert.Equal(number < 4 ? 1 : 0, p.tutorialPosition);
+        }
+
+        [Fact]
+        public void TutorialStepsOnAsThePlayerDoesWhatItAsks()
+        {
+            using (GameRun run = new GameRun())
+            {
+                NewGame(run);
+                Continue(run);
+                Player p = run.Player;
+                run.Until(() => p.tutorialPosition == 1, 600);
+                Assert.Equal(1, p.tutorialNumber);
+
+                // Step 1 waits for three suns; two, X or a trigger do not step it on.
+                DropSun(run);
+                DropSun(run);
+                run.Press(Buttons.A);
+                run.Until(() => p.collectedSun == 2, 120);
+                run.Press(Buttons.X);
+                run.Press(Buttons.RightTrigger);
+                run.Frames(60);
+                Assert.Equal(1, p.tutorialPosition);
+                DropSun(run);
+                run.Press(Buttons.A);
+                run.Until(() => p.collectedSun == 3, 120);
+                run.Frames(1);
+                NextHint(run, 2);
+
+                // Step 2 waits for X, step 3 for a trigger.
+                run.Press(Buttons.RightTrigger);
+                run.Frames(60);
+                Assert.Equal(1, p.tutorialPosition);
+                run.Press(Buttons.X);
+                NextHint(run, 3);
+                run.Press(Buttons.X);
+                run.Frames(60);
+                Assert.Equal(1, p.tutorialPosition);
+                run.Press(Buttons.LeftTrigger);
+                NextHint(run, 4);
+                Assert.False(p.tutorialEnabled);
+                Assert.Equal(10, p.gameState);
+            }
+        }
     }
 }
