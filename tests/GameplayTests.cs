@@ -274,5 +274,62 @@ namespace Tests
                 Assert.Equal(10, p.gameState);
             }
         }
+
+        [Fact]
+        public void CardsChargeOneStepEveryChargeSpeedPlusOneUpdatesUpTo75()
+        {
+            using (GameRun run = new GameRun())
+            {
+                run.ToTitle();
+                List<Card> cards = run.Get<List<Card>>("myCardList");
+                cards.Clear();
+                run.Call("createCard", 1, "Pick-Axe", true, 2, 50, 2);
+                run.Call("createCard", 3, "Unavailable", false, 0, 0, 0);
+                Card card = cards[0], unavailable = cards[1];
+                run.Player.currentCard = 2;
+                for (int i = 0; i < 3 * 74 + 2; i++)
+                    run.Call("updateCards");
+                Assert.Equal(74, card.chargeProgress);
+                Assert.False(card.isCharged);
+                run.Call("updateCards");
+                Assert.Equal(75, card.chargeProgress);
+                Assert.True(card.isCharged);
+                run.Call("updateCards");
+                run.Call("updateCards");
+                run.Call("updateCards");
+                Assert.Equal(75, card.chargeProgress);
+                Assert.Equal(new Color(255, 205, 100, 255), card.color);
+                // An unavailable card never gets past no progress, and is never charged.
+                Assert.Equal(0, unavailable.chargeProgress);
+                Assert.False(unavailable.isCharged);
+            }
+        }
+
+        [Fact]
+        public void CollisionsReportSolidAndPartlyTransparentPixelsInTheOverlapOnly()
+        {
+            using (GameRun run = new GameRun())
+            {
+                Color clear = Color.Transparent, solid = Color.White, half = new Color(255, 255, 255, 200), faint = new Color(255, 255, 255, 150);
+                // B is 3 by 2 at (10, 20); A's rectangles overlap it in part.
+                Color[] b = { clear, clear, solid, clear, half, faint };
+                Rectangle bRect = new Rectangle(10, 20, 3, 2);
+                System.Func<Rectangle, int> single = a => (int)run.Call("DetectSingleCollision", a, bRect, b);
+                Assert.Equal(1, single(new Rectangle(12, 18, 5, 3)));
+                Assert.Equal(2, single(new Rectangle(11, 21, 1, 1)));
+                Assert.Equal(2, single(new Rectangle(12, 21, 4, 4)));
+                Assert.Equal(0, single(new Rectangle(8, 20, 3, 2)));
+                Assert.Equal(0, single(new Rectangle(13, 20, 2, 2)));
+
+                // DetectCollision: a transparent pixel of A over an opaque one of B gives 1, an
+                // opaque pixel of A over alpha 151 to 254 gives 2, anything else 0.
+                System.Func<Rectangle, Color[], int> pair = (a, data) => (int)run.Call("DetectCollision", a, data, bRect, b);
+                Assert.Equal(1, pair(new Rectangle(12, 20, 1, 1), new[] { clear }));
+                Assert.Equal(0, pair(new Rectangle(12, 20, 1, 1), new[] { solid }));
+                Assert.Equal(2, pair(new Rectangle(10, 21, 2, 1), new[] { clear, solid }));
+                Assert.Equal(0, pair(new Rectangle(11, 21, 2, 1), new[] { clear, solid }));
+                Assert.Equal(0, pair(new Rectangle(20, 20, 2, 1), new[] { clear, clear }));
+            }
+        }
     }
 }
