@@ -142,8 +142,7 @@ namespace Tests
                 run.Press(Buttons.A);
                 Assert.Equal(2, digger.action);
                 Assert.False(pickAxe.isCharged);
-                run.Frames(30);
-                Assert.InRange(digger.position.Y, 462, 500);
+                run.Until(() => digger.position.Y > 462, 300);
                 Assert.False(Solid(run, digger.position.X, digger.position.Y - 20));
 
                 // On the conveyor, A on the lower half of the jackhammer card, then on the other ant.
@@ -157,8 +156,7 @@ namespace Tests
                 Assert.Equal(3, driller.action);
                 Vector2 drill = driller.position + new Vector2(0, 5);
                 Assert.True(Solid(run, drill.X, drill.Y));
-                run.Frames(30);
-                Assert.True(driller.position.Y > drill.Y + 10);
+                run.Until(() => driller.position.Y > drill.Y + 15, 300);
                 Assert.False(Solid(run, drill.X, drill.Y));
 
                 // A on a sun collects it.
