@@ -22,6 +22,8 @@ namespace Tests
             run.Menu.menuPosition = 2;
             run.Player.gameState = GameState.Gameplay;
             run.Player.currentLevel = level;
+            // The same throws each run, so the level plays the same way.
+            run.Set("randomizer", new System.Random(1));
             run.Call("createLevel", level);
         }
 
@@ -105,7 +107,11 @@ namespace Tests
                         run.Call("createAtomBomb", worm.position);
                     return worm.isDead;
                 }, 3000);
-                run.Until(() => !worms.Contains(worm), 3000);
+                // Its death animation runs to the last frame; the fade is skipped to its last step.
+                run.Until(() => worm.deathFrame >= 8, 300);
+                worm.color.A = 1;
+                run.Frames(1);
+                Assert.DoesNotContain(worm, worms);
                 Assert.True(run.Player.wormsKilled >= 1);
             }
         }
