@@ -44,7 +44,7 @@ namespace Tests
                 Assert.Equal(10, run.Player.gameState);
                 Assert.Equal(2, run.Player.currentLevel);
                 Assert.False(run.Player.levelComplete);
-                Assert.Contains("<level>2</level>", File.ReadAllText(Path.Combine(device, "AdamantAnts2", "data.sav")));
+                Assert.Contains("<level>2</level>", File.ReadAllText(Path.Combine(device, new Player().containerName, new Player().filename)));
             }
         }
 

@@ -36,11 +36,11 @@ namespace Tests
         {
             string device = Path.Combine(Path.GetTempPath(), "menutests-" + Guid.NewGuid().ToString("N"));
             string previous = Environment.GetEnvironmentVariable("STORAGE_DEVICE_PATH");
-            Directory.CreateDirectory(Path.Combine(device, "AdamantAnts2"));
+            Directory.CreateDirectory(Path.Combine(device, new Player().containerName));
             SaveData save = new SaveData();
             save.level = 3;
             save.bestScore[2] = 1234;
-            using (FileStream stream = File.Create(Path.Combine(device, "AdamantAnts2", "data.sav")))
+            using (FileStream stream = File.Create(Path.Combine(device, new Player().containerName, new Player().filename)))
                 new System.Xml.Serialization.XmlSerializer(typeof(SaveData)).Serialize(stream, save);
             Environment.SetEnvironmentVariable("STORAGE_DEVICE_PATH", device);
             Guide.SimulateTrialMode = false;
