@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Concurrent;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using AdamantAntsXBOX;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -18,14 +21,55 @@ namespace Tests
     {
         const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-        public readonly Game1 Game = new Game1();
+        // Every game of the test run lives on this one thread, as the program's runs on its main thread.
+        static readonly BlockingCollection<Action> gameThreadWork = new BlockingCollection<Action>();
+
+        static GameRun()
+        {
+            Thread gameThread = new Thread(() =>
+            {
+                foreach (Action action in gameThreadWork.GetConsumingEnumerable())
+                    action();
+            });
+            gameThread.IsBackground = true;
+            gameThread.Start();
+        }
+
+        static void OnGameThread(Action action)
+        {
+            ExceptionDispatchInfo error = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                gameThreadWork.Add(() =>
+                {
+                    try
+                    {
+                        action();
+                    }
+                    catch (Exception e)
+                    {
+                        error = ExceptionDispatchInfo.Capture(e);
+                    }
+                    done.Set();
+                });
+                done.Wait();
+            }
+            if (error != null)
+                error.Throw();
+        }
+
+        public Game1 Game;
 
         public GameRun()
         {
             VirtualGamePad.Held = 0;
-            // One Update and one Draw a frame, however busy the machine is.
-            Game.IsFixedTimeStep = false;
-            Game.RunOneFrame();
+            OnGameThread(() =>
+            {
+                Game = new Game1();
+                // One Update and one Draw a frame, however busy the machine is.
+                Game.IsFixedTimeStep = false;
+                Game.RunOneFrame();
+            });
         }
 
         public Player Player { get { return Get<Player>("player"); } }
@@ -43,15 +87,20 @@ namespace Tests
 
         public object Call(string method, params object[] args)
         {
-            return typeof(Game1).GetMethod(method, Members).Invoke(Game, args);
+            object result = null;
+            OnGameThread(() => result = typeof(Game1).GetMethod(method, Members).Invoke(Game, args));
+            return result;
         }
 
         public void Frames(int count)
         {
             for (int i = 0; i < count; i++)
             {
-                VirtualGamePad.Update();
-                Game.RunOneFrame();
+                OnGameThread(() =>
+                {
+                    VirtualGamePad.Update();
+                    Game.RunOneFrame();
+                });
             }
         }
 
@@ -121,7 +170,7 @@ namespace Tests
         public void Dispose()
         {
             VirtualGamePad.Held = 0;
-            Game.Dispose();
+            OnGameThread(Game.Dispose);
         }
     }
 }
