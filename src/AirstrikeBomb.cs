@@ -1,7 +1,7 @@
 namespace AdamantAntsXBOX
 {
     /// <summary>
-    /// Placeholder for an airstrike bomb. The game only keeps lists of these; the bombs actually
+    /// An airstrike bomb. The game only keeps lists of these; the bombs actually
     /// dropped are type 2 Mortar objects.
     /// </summary>
     public class AirstrikeBomb
