@@ -87,6 +87,7 @@ namespace AdamantAntsXBOX
                 //Otherwise..
                 else
                 {
+                    worm.fallTimer = 0;
                     if (worm.isFalling == true)
                     {
                         // hasLanded stays true from the first landing on and turns on the ledge
@@ -105,9 +106,6 @@ namespace AdamantAntsXBOX
                         // which also plays the pain sound again.
                         worm.health = 0;
                     }
-                        // This reset only runs after a fall, so a worm that stays grounded keeps
-                        // whatever fallTimer it had built up below the threshold.
-                        worm.fallTimer = 0;
                         worm.isFalling = false;
                     }
                 }
@@ -319,10 +317,10 @@ namespace AdamantAntsXBOX
                     worm.speed = 0;
                     if (worm.reloading == false)
                     {
-                        // Adding 3.4 rad, just over π, turns the aim about half a circle. This
-                        // matches the shooting aim below, which is measured from the ant toward
-                        // the worm and is therefore the reverse of the true direction.
-                        createWormBullet(worm.position, worm.shootRotation + 3.4f, 2);
+                        // Adding π turns the aim half a circle. This matches the shooting aim
+                        // below, which is measured from the ant toward the worm and is therefore
+                        // the reverse of the true direction.
+                        createWormBullet(worm.position, worm.shootRotation + MathHelper.Pi, 2);
                         // One flame particle is spawned on every update until reloadThreshold is
                         // passed, and then the worm goes back to walking.
                         worm.reloadTimer += 1;
@@ -353,7 +351,7 @@ namespace AdamantAntsXBOX
                                 if (worm.reloading == false)
                                 {
                                     // The difference is worm minus ant, so this angle points away
-                                    // from the ant. The +3.4 offset applied when firing turns it
+                                    // from the ant. The +π offset applied when firing turns it
                                     // back.
                                     Vector2 diff = worm.position - ant.position;
                                     //Angle from the ant
@@ -513,6 +511,9 @@ namespace AdamantAntsXBOX
                             {                        
                                 //Ant index - prevent it from changing
                                 worm.antShootIndex = ant.index;
+                                // The walking aim points at the ant; the shooting aim is its reverse.
+                                if (worm.action != 2)
+                                    worm.shootRotation += MathHelper.Pi;
                                 worm.action = 2;
                                 worm.targetTimer = 0;
                                 worm.reloadTimer = 0;
@@ -631,9 +632,8 @@ namespace AdamantAntsXBOX
                 if (wormBullet.distance > wormBullet.range)
                 {
                     // Once the range is passed, a flame particle has lost 7 alpha per update.
-                    // Going past zero would wrap the byte to a high value, so the <= 0 check only
-                    // works when the alpha lands exactly on 0.
-                    wormBullet.color.A -= 5;
+                    // The alpha stops at 0 rather than wrapping the byte to a high value.
+                    wormBullet.color.A = (byte)Math.Max(wormBullet.color.A - 5, 0);
                     if (wormBullet.color.A <= 0)
                         myWormBulletDeleteList.Add(wormBullet);
                 }

@@ -601,6 +601,9 @@ namespace AdamantAntsXBOX
                     createExplosion(myMortar.position, 1.6f);
                     myMortarDeleteList.Add(myMortar);
                 }
+                // A mortar that misses the terrain is removed once it falls below the water line.
+                if (myMortar.position.Y > screenHeight * player.waterLine)
+                    myMortarDeleteList.Add(myMortar);
                 if (gameSettings.smokeTrailsEnabled)
                 {
                     myMortar.smokeTrailTimer++;

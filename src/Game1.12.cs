@@ -21,10 +21,15 @@ namespace AdamantAntsXBOX
         /// Empties every gameplay list together with its matching delete list, and clears the
         /// player's quick-select, card and ant selection. This keeps objects and pending deletions
         /// from one attempt out of the next. Fireworks and cards are cleared in resetVariables, not
-        /// here.
+        /// here. The ants' jackhammer loops are stopped before the ants go.
         /// </summary>
         public void clearLists()
         {
+            foreach (Ant ant in myAntList)
+            {
+                if (ant.FXjackHammerInstance.State == SoundState.Playing)
+                    ant.FXjackHammerInstance.Stop();
+            }
             player.quickSelect = false;
             player.cardSelected = false;
             player.antSelected = false;
@@ -552,7 +557,7 @@ namespace AdamantAntsXBOX
             player.beginFailureCheckTimer = 0;
             TEXcurrentTerrain = Content.Load<Texture2D>("Textures\\Levels\\Level" + player.currentLevel);
             COLterrainData = new Color[TEXcurrentTerrain.Width * TEXcurrentTerrain.Height];
-            COLterrainData = COLbackupColor;
+            COLbackupColor.CopyTo(COLterrainData, 0);
             TEXcurrentTerrain.SetData(COLterrainData);
         }
 
@@ -735,6 +740,9 @@ namespace AdamantAntsXBOX
                 }
                 catch
                 {
+                    // If the selector could not be shown, no callback will come, so the saving
+                    // flag is cleared here instead.
+                    player.saving = false;
                 }
             }
         }
@@ -752,7 +760,7 @@ namespace AdamantAntsXBOX
                 {
                     IAsyncResult r = device.BeginOpenContainer(player.containerName, null, null);
 
-                    result.AsyncWaitHandle.WaitOne();
+                    r.AsyncWaitHandle.WaitOne();
 
                     StorageContainer container = device.EndOpenContainer(r);
 
@@ -775,7 +783,7 @@ namespace AdamantAntsXBOX
 
                     container.Dispose();
 
-                    result.AsyncWaitHandle.Close();
+                    r.AsyncWaitHandle.Close();
                 }
                 catch
                 {
@@ -798,7 +806,7 @@ namespace AdamantAntsXBOX
                 {
                     IAsyncResult r = device.BeginOpenContainer(player.containerName, null, null);
 
-                    result.AsyncWaitHandle.WaitOne();
+                    r.AsyncWaitHandle.WaitOne();
 
                     StorageContainer container = device.EndOpenContainer(r);
 
@@ -817,7 +825,7 @@ namespace AdamantAntsXBOX
 
                     container.Dispose();
 
-                    result.AsyncWaitHandle.Close();
+                    r.AsyncWaitHandle.Close();
                 }
                 catch
                 {

@@ -260,8 +260,8 @@ namespace AdamantAntsXBOX
             TEXmenuItem[5] = Content.Load<Texture2D>("Menu\\QuitGame");
             TEXmenuItem[6] = Content.Load<Texture2D>("Menu\\BuyGame");
 
-            // Items 7, 52 and 55 reuse the QuitGame texture, and items 8, 14 and 17 reuse
-            // MainMenu, so each menu keeps its own id while sharing art.
+            // Item 7 reuses the QuitGame texture, and items 8, 14, 17, 52 and 55 reuse MainMenu,
+            // so each menu keeps its own id while sharing art.
             TEXmenuItem[7] = Content.Load<Texture2D>("Menu\\QuitGame");
             TEXmenuItem[8] = Content.Load<Texture2D>("Menu\\MainMenu");
 
@@ -279,11 +279,11 @@ namespace AdamantAntsXBOX
             // Ids 18 to 49 are left unused, so TEXmenuItem needs a length of at least 57.
             TEXmenuItem[50] = Content.Load<Texture2D>("Menu\\RetryLevel");
             TEXmenuItem[51] = Content.Load<Texture2D>("Menu\\Continue");
-            TEXmenuItem[52] = Content.Load<Texture2D>("Menu\\QuitGame");
+            TEXmenuItem[52] = Content.Load<Texture2D>("Menu\\MainMenu");
 
             TEXmenuItem[53] = Content.Load<Texture2D>("Menu\\RetryLevel");
             TEXmenuItem[54] = Content.Load<Texture2D>("Menu\\Continue");
-            TEXmenuItem[55] = Content.Load<Texture2D>("Menu\\QuitGame");
+            TEXmenuItem[55] = Content.Load<Texture2D>("Menu\\MainMenu");
 
             TEXmenuItem[56] = Content.Load<Texture2D>("Menu\\StartButton");
 

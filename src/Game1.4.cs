@@ -1234,12 +1234,11 @@ namespace AdamantAntsXBOX
 
                 if (currentPadState.IsButtonDown(Buttons.X))
                 {
-                    // Holding X runs the game at 100 ticks per second. Because this is set every
-                    // frame, it overrides any change made by the wheel or keys in the previous
-                    // frame.
+                    // Holding X runs the game at 100 ticks per second, and letting it go returns
+                    // it to 60. The wheel and keys change the speed while X is up.
                     player.gameplaySpeed = 100;
 
-                } else
+                } else if (lastPadState.IsButtonDown(Buttons.X))
                     player.gameplaySpeed = 60;
 
                 // The HUD bar pops up when the cursor comes within the bar's height minus 30

@@ -584,14 +584,12 @@ namespace AdamantAntsXBOX
                             }
                         }
                     }
-
-                    // The body-parts list is drawn inside the ant loop, so every part is drawn
-                    // once per living ant. Nothing is drawn when the ant list is empty.
-                    foreach (BodyParts bodyParts in myBodyPartsList)
-                    {
-                        spriteBatch.Draw(TEXbodyParts[bodyParts.type], bodyParts.position, null, bodyParts.color, bodyParts.rotation, bodyParts.origin, bodyParts.scale, SpriteEffects.None, 0);
-                    }
                     #endregion
+                }
+
+                foreach (BodyParts bodyParts in myBodyPartsList)
+                {
+                    spriteBatch.Draw(TEXbodyParts[bodyParts.type], bodyParts.position, null, bodyParts.color, bodyParts.rotation, bodyParts.origin, bodyParts.scale, SpriteEffects.None, 0);
                 }
 
                 #region MORPH
@@ -1166,30 +1164,30 @@ namespace AdamantAntsXBOX
                                                         {
                                                             FXclick.Play(0.5f, 0, 0);
                                                             // The records are written on the last unit, before
-                                                            // the +100 below it runs. For that reason the score
-                                                            // compared here is 100 below the final displayed
-                                                            // score; for 134 points it is 13300 against a
-                                                            // display of 13400.
+                                                            // the +100 below it runs, so that unit is added to
+                                                            // the score compared here; for 134 points it is
+                                                            // 13400, as displayed.
                                                             if (player.scoreCalculated == 1)
                                                             {
                                                                 FXaaGun.Play();
                                                                 // Each record is only raised and is never lowered by
-                                                                // a weaker result. The percentage is cast to int
-                                                                // when it is stored.
-                                                                if (player.calculatedScore > saveData.bestScore[player.currentLevel])
-                                                                    saveData.bestScore[player.currentLevel] = player.calculatedScore;
-                                                                if (player.calculatedPercentage > saveData.bestSuccess[player.currentLevel])
+                                                                // a weaker result, and only a completed mission
+                                                                // writes them. The percentage is cast to int when it
+                                                                // is stored.
+                                                                if (player.levelComplete == true && player.calculatedScore + 100 > saveData.bestScore[player.currentLevel])
+                                                                    saveData.bestScore[player.currentLevel] = player.calculatedScore + 100;
+                                                                if (player.levelComplete == true && player.calculatedPercentage > saveData.bestSuccess[player.currentLevel])
                                                                     saveData.bestSuccess[player.currentLevel] = (int)player.calculatedPercentage;
                                                                 // This unlocks the next mission. Mission select
                                                                 // treats every level number up to saveData.level as
                                                                 // playable.
-                                                                if (player.currentLevel + 1 > saveData.level)
+                                                                if (player.levelComplete == true && player.currentLevel + 1 > saveData.level)
                                                                     saveData.level = player.currentLevel + 1;
                                                                 // The stored time is replaced when the new minutes
                                                                 // are higher, or, further down, when the minutes are
                                                                 // equal and the seconds are higher. So the larger
                                                                 // game-time is what is kept.
-                                                                if (player.calculatedMinutes > saveData.bestMinutes[player.currentLevel])
+                                                                if (player.levelComplete == true && player.calculatedMinutes > saveData.bestMinutes[player.currentLevel])
                                                                 {
                                                                     saveData.bestMinutes[player.currentLevel] = player.calculatedMinutes;
                                                                     saveData.bestSeconds[player.currentLevel] = player.calculatedSeconds;
@@ -1198,7 +1196,7 @@ namespace AdamantAntsXBOX
                                                                 // value that branch may have just written. When the
                                                                 // minutes were raised, the seconds then compare
                                                                 // equal and nothing changes again.
-                                                                if (player.calculatedMinutes == saveData.bestMinutes[player.currentLevel])
+                                                                if (player.levelComplete == true && player.calculatedMinutes == saveData.bestMinutes[player.currentLevel])
                                                                 {
                                                                     if (player.calculatedSeconds > saveData.bestSeconds[player.currentLevel])
                                                                     {

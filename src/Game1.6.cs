@@ -319,7 +319,8 @@ namespace AdamantAntsXBOX
             graphics.ApplyChanges();
 
             // The render target is recreated to match the new back-buffer size and formats. The
-            // previous target is replaced here without being disposed.
+            // previous target is disposed first.
+            renderTarget.Dispose();
             renderTarget = new RenderTarget2D(graphics.GraphicsDevice,
                                               graphics.PreferredBackBufferWidth,
                                               graphics.PreferredBackBufferHeight, false,
@@ -402,10 +403,10 @@ namespace AdamantAntsXBOX
                     float position = 0;
 
                     if (listeningPosition.X < emitterPosition.X)
-                        position = -0.5f;
+                        position = 0.5f;
 
                     if (listeningPosition.X > emitterPosition.X)
-                        position = 0.5f;
+                        position = -0.5f;
 
                    soundEffect.Play(volume, 0, position);
 
@@ -431,10 +432,10 @@ namespace AdamantAntsXBOX
                     float position = 0;
 
                     if (listeningPosition.X < emitterPosition.X)
-                        position = -0.5f;
+                        position = 0.5f;
 
                     if (listeningPosition.X > emitterPosition.X)
-                        position = 0.5f;
+                        position = -0.5f;
 
                     soundEffectInstance.Play();
                     soundEffectInstance.Pan = position;
@@ -718,8 +719,8 @@ namespace AdamantAntsXBOX
                     weather.rainInitializationTimer = weather.rainInitializationTimer + 1;
 
                     // Once the counter passes the threshold, this branch runs on every call while
-                    // it stays cloudy, so rainDuration is redrawn each call until rain ends. The
-                    // rain drops are spawned only when the ambience is stopped, so they are
+                    // it stays cloudy; rainDuration is drawn on the first, while rainTimer is 0.
+                    // The rain drops are spawned only when the ambience is stopped, so they are
                     // created once per storm; fewer are spawned at 1920 than at 1280.
                     if (weather.rainInitializationTimer > weather.rainInitializationThreshold)
                     {
@@ -747,7 +748,8 @@ namespace AdamantAntsXBOX
                             FXrainAmbienceInstance.Volume = 0;
                         }
 
-                        weather.rainDuration = randomizer.Next(3000, 7000);
+                        if (weather.rainTimer == 0)
+                            weather.rainDuration = randomizer.Next(3000, 7000);
                     }
                 }
 
@@ -813,6 +815,7 @@ namespace AdamantAntsXBOX
                 if (weather.thunderTimer > weather.thunderDuration)
                 {
                     weather.isThunderstorm = false;
+                    weather.thunderTimer = 0;
                 }
 
             }

@@ -1088,17 +1088,18 @@ namespace AdamantAntsXBOX
                 }
                 else
                 {
-                    // An inactive helicopter is stopped and removed only if its sound is still
-                    // playing.
+                    // An inactive helicopter's sound is stopped if it is still playing and then
+                    // released, and the helicopter is removed.
                     if (helicopter.FXheliInstance.State == Microsoft.Xna.Framework.Audio.SoundState.Playing)
                     {
 
                         helicopter.FXheliInstance.Stop();
                         helicopter.active = false;
 
-                        myHelicopterDeleteList.Add(helicopter);
-
                     }
+
+                    helicopter.FXheliInstance.Dispose();
+                    myHelicopterDeleteList.Add(helicopter);
 
                 }
 

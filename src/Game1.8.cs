@@ -112,13 +112,13 @@ namespace AdamantAntsXBOX
 				{
 					foreach (Worm tempWorm in myWormList)
 					{
-						// Several worms in range each fire the message and sound again in the same
-						// frame.
+						// The first worm in range retakes the flag; the loop stops there.
 						if (Vector2.Distance(tempFlag.position, tempWorm.position) < 50)
 						{
 							createMessage ("The Enemy Has Captured A Flag!", 200);
 							tempFlag.type = (int)GameConstants.FLAG_PROPERTIES.FLAG_AVAILABLE;
 							FXflagLose.Play();
+							break;
 						}
 					}
 				}

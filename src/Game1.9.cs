@@ -47,6 +47,8 @@ foreach (Ant a in myAntList)
 condition = a.health > 0;
 if(!condition)
 {
+condition = !(a.FXjackHammerInstance.State == Microsoft.Xna.Framework.Audio.SoundState.Playing);
+if(!condition) a.FXjackHammerInstance.Stop();
 createPositionalSound(SPEECHpain[randomizer.Next(1, 6)], player.cameraPosition, a.position);
 createBodyParts(a.position);
 myAntDeleteList.Add(a);
@@ -82,6 +84,7 @@ a.fallTimer++;
 condition = a.fallTimer <= a.fallThreshold;
 if(!condition) a.isFalling = true;
 }else{
+a.fallTimer = 0;
 // On landing, a fall faster than fallToDeathSpeed turns the ant into a corpse (action 98). Flying
 // ants (action 4) are left out so hovering is never treated as a landing.
 condition = !a.isFalling || a.action == 4;
@@ -100,7 +103,6 @@ a.action = 98;
 }
 condition = !(a.action == 1);
 if(!condition) a.action = 0;
-a.fallTimer = 0;
 a.isFalling = false;
 }
 }
@@ -465,6 +467,9 @@ if(!condition) a.flyingFrameDirection = 1;
 }
 }
 }
+// Each flyer sinks 0.1 pixels per frame for each ant on its rope.
+a.flyingWeight = a.antsOnRope * 0.1f;
+a.position.Y += a.flyingWeight;
 // Until the rope is deployed, the flyer eases toward targetHeight. It stops and deploys at the
 // first terrain above its head or at 50 pixels above the screen top, restoring lastPosition so it
 // doesn't stay embedded.
@@ -897,9 +902,7 @@ a.position = new Vector2(a.catapultPosition.X, a.catapultPosition.Y - 100);
 Vector2 verticalLaunch = new Vector2(0, -1f);
 Matrix directionMatrix = Matrix.CreateRotationZ(a.catapultTargetRotation);
 condition = !(a.direction == 1);
-// This line uses -=, so it changes catapultTargetRotation itself by 1.5 on every launch facing
-// right.
-if(!condition) directionMatrix = Matrix.CreateRotationZ(a.catapultTargetRotation -= 1.5f);
+if(!condition) directionMatrix = Matrix.CreateRotationZ(a.catapultTargetRotation - 1.5f);
 condition = !(a.direction == 2);
 if(!condition)
 {
@@ -992,10 +995,7 @@ foreach(Ant ant in myAntList)
 condition = !(ant.action == 4);
 if(!condition)
 {
-// Each rope's flyer sinks 0.1 pixels per frame for each ant on its rope. A flyer whose head hits
-// terrain drops its rope and releases its count.
-ant.flyingWeight = ant.antsOnRope * 0.1f;
-ant.position.Y += ant.flyingWeight;
+// A flyer whose head hits terrain drops its rope and releases its count.
 condition = !ant.hasDeployedRope;
 if(!condition)
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using AdamantAntsXBOX;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -84,6 +85,14 @@ namespace Tests
                 Assert.False(Solid(run, 1000, 561));
                 Assert.True(Solid(run, 1041, 600));
                 Assert.True(Solid(run, 1000, 641));
+
+                // Each reset restores the level's own terrain, however often it is deformed.
+                for (int i = 0; i < 2; i++)
+                {
+                    run.Call("resetTerrain");
+                    Assert.True(Solid(run, 1000, 600));
+                    run.Call("DeformTerrain", new Circle(new Vector2(1000, 600), 40));
+                }
             }
         }
 
@@ -159,6 +168,13 @@ namespace Tests
                 run.Until(() => driller.position.Y > drill.Y + 15, 300);
                 Assert.False(Solid(run, drill.X, drill.Y));
 
+                // An ant killed while jack hammering takes its jackhammer's sound with it.
+                Assert.Equal(SoundState.Playing, driller.FXjackHammerInstance.State);
+                driller.health = 0;
+                run.Frames(1);
+                Assert.DoesNotContain(driller, ants);
+                Assert.Equal(SoundState.Stopped, driller.FXjackHammerInstance.State);
+
                 // A on a sun collects it.
                 DropSun(run);
                 run.Press(Buttons.A);
@@ -211,6 +227,17 @@ namespace Tests
                 // The suicide ant's blast clears the ground where it stood.
                 run.Until(() => !ants.Contains(bomber), 600);
                 Assert.False(Solid(run, blast.X, blast.Y));
+
+                // A flyer sinks by the load on its rope alone, however many ants walk below.
+                Ant flyer = ants.Find(a => a.action == 4);
+                run.Until(() => ants.FindAll(a => a.action == 0).Count >= 2, 1500);
+                flyer.position = new Vector2(flyer.position.X, 100);
+                flyer.hasDeployedRope = true;
+                flyer.antsOnRope = 1;
+                run.Frames(1);
+                float height = flyer.position.Y;
+                run.Frames(1);
+                Assert.Equal(0.1f, flyer.position.Y - height, 3);
             }
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using AdamantAntsXBOX;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -36,7 +37,7 @@ namespace Tests
                 run.Until(() => run.Player.calculationsComplete, 2000);
                 SaveData saveData = run.Get<SaveData>("saveData");
                 Assert.Equal(200, saveData.bestSuccess[1]);
-                Assert.Equal(run.Player.calculatedScore - 100, saveData.bestScore[1]);
+                Assert.Equal(run.Player.calculatedScore, saveData.bestScore[1]);
                 Assert.True(saveData.bestMinutes[1] * 60 + saveData.bestSeconds[1] > 0);
                 Assert.Equal(2, saveData.level);
 
@@ -96,6 +97,12 @@ namespace Tests
                 ChooseResult(run, "RETRY LEVEL");
                 run.Frames(120);
 
+                // An ant's jackhammer loop does not outlive the retry.
+                List<Ant> ants = run.Get<List<Ant>>("myAntList");
+                run.Until(() => ants.Count > 0, 1200);
+                SoundEffectInstance jackHammer = ants[0].FXjackHammerInstance;
+                run.Call("createPositionalSoundInstance", jackHammer, run.Player.cameraPosition, ants[0].position);
+
                 run.Press(Buttons.Start);
                 Assert.True(run.Menu.menuOpen);
                 Assert.Equal(10, run.Menu.currentMenu);
@@ -105,6 +112,7 @@ namespace Tests
                 run.Until(() => !run.Menu.menuOpen);
                 Assert.Equal(10, run.Player.gameState);
                 Assert.True(run.Player.elapsedSeconds < seconds);
+                Assert.Equal(SoundState.Stopped, jackHammer.State);
 
                 run.Press(Buttons.Start);
                 run.Choose("CONTINUE");
@@ -192,6 +200,11 @@ namespace Tests
                 // More minutes with fewer seconds replaces the time.
                 EndTally(run, 4, 6000, 95, 3, 1);
                 Assert.Equal(new[] { 3, 1 }, new[] { saveData.bestMinutes[4], saveData.bestSeconds[4] });
+
+                // A failed mission unlocks nothing and keeps no bests.
+                EndTally(run, 9, 9000, 99, 5, 0, false);
+                Assert.Equal(9, saveData.level);
+                Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { saveData.bestScore[9], saveData.bestSuccess[9], saveData.bestMinutes[9], saveData.bestSeconds[9] });
             }
         }
 
@@ -268,18 +281,21 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs the score screen's last tally step with the given result.
+        /// Runs the score screen's last tally step with the given result; the score is the
+        /// displayed one, which that step's +100 completes.
         /// </summary>
-        private static void EndTally(GameRun run, int level, int score, int percentage, int minutes, int seconds)
+        private static void EndTally(GameRun run, int level, int score, int percentage, int minutes, int seconds, bool won = true)
         {
             run.Call("resetVariables");
+            run.Player.levelComplete = won;
+            run.Player.levelFailed = !won;
             run.Player.currentLevel = level;
             run.Player.antsToSurvive = 0;
             run.Player.antsSurvivalPercentage = 0;
             run.Player.calculatedPercentage = percentage;
             run.Player.calculatedMinutes = minutes;
             run.Player.calculatedSeconds = seconds;
-            run.Player.calculatedScore = score;
+            run.Player.calculatedScore = score - 100;
             run.Player.scoreCalculated = 1;
             run.Player.gameState = 5;
             run.Until(() => run.Player.calculationsComplete, 5);

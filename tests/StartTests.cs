@@ -12,6 +12,8 @@ namespace Tests
             using (GameRun run = new GameRun())
             {
                 Assert.Equal(99, run.Player.gameState);
+                // The 1280x720 back buffer is applied at start.
+                Assert.Equal(new Point(1280, 720), new Point(run.Game.GraphicsDevice.PresentationParameters.BackBufferWidth, run.Game.GraphicsDevice.PresentationParameters.BackBufferHeight));
                 run.ToTitle();
                 run.PointAt("CLICK HERE TO START");
                 run.Press(Buttons.Start);

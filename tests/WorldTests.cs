@@ -50,6 +50,8 @@ namespace Tests
             using (GameRun run = new GameRun())
             {
                 StartLevel(run, 5);
+                // The level is not to fail for the ants the enemies kill here.
+                run.Player.antsToSurvive = 0;
                 List<Ant> ants = List<Ant>(run, "myAntList");
                 List<Worm> worms = List<Worm>(run, "myWormList");
                 List<Bird> birds = List<Bird>(run, "myBirdList");
@@ -73,12 +75,12 @@ namespace Tests
                 run.Until(() => !birds.Contains(diver), 300);
                 Assert.True(bitten.health < health || !ants.Contains(bitten));
 
-                // A gunner shoots a hovering bird down.
-                Ant gunner = ants.Find(a => a.action == 0 && a != bitten);
+                // A gunner shoots down a bird hovering in line with its muzzle at its steepest aim.
+                Ant gunner = ants.Find(a => a.action == 0 && a != bitten && a != victim);
                 gunner.action = 6;
-                run.Call("createBird", new Vector2(gunner.position.X + 250, gunner.position.Y - 200), 1, 0);
+                run.Call("createBird", new Vector2(gunner.position.X + 186, gunner.position.Y - 300), 1, 0);
                 Bird target = birds[birds.Count - 1];
-                target.position.X = gunner.position.X + 250;
+                target.position = new Vector2(gunner.position.X + 186, gunner.position.Y - 300);
                 target.attackDistance = 0;
                 target.speed = 0;
                 int birdsKilled = run.Player.birdsKilled;
@@ -92,6 +94,9 @@ namespace Tests
                 mortarAnt.mortarFirePower = 250;
                 List<Mortar> mortars = List<Mortar>(run, "myMortarList");
                 run.Until(() => mortars.Count > 0, 600);
+                run.Until(() => mortars.Count == 0, 600);
+                // One that misses the map is gone once it falls into the water.
+                run.Call("createMortar", new Vector2(run.Player.mapWidth + 500, 300), 0f, 80, 1);
                 run.Until(() => mortars.Count == 0, 600);
                 run.Call("createAirstrike", worms[0].position, 5);
                 List<Airstrike> strikes = List<Airstrike>(run, "myAirstrikeList");
