@@ -2561,9 +2561,9 @@ namespace AdamantAntsXBOX
 							if ((currentKeyboardState.IsKeyDown(Keys.Escape) && lastKeyState.IsKeyUp(Keys.Escape)) || ((currentPadState.IsButtonDown(Buttons.B) && lastPadState.IsButtonUp(Buttons.B))))
 							{
                                 // Escape or B leaves through the same path as Main Menu, with the
-                                // same save. It is allowed once scoring is done, and unlike the
-                                // button it does not wait for calculationsComplete.
-                                if(player.scoreCalculated <= 0)
+                                // same save. Like the button, it waits until the tally has written
+                                // the records.
+                                if(player.scoreCalculated <= 0 && player.calculationsComplete == true)
                                 {
 									if (player.levelComplete == true && player.currentLevel < 12)
 									{

@@ -33,6 +33,9 @@ namespace Tests
                 Assert.Equal(10, run.Player.gameState);
                 run.Until(() => run.Player.gameState == 5, 600);
                 Assert.True(run.Player.levelFailTimer > 200);
+                // B does not leave before the tally has kept the result.
+                run.Press(Buttons.B);
+                Assert.Equal(5, run.Player.gameState);
 
                 run.Until(() => run.Player.calculationsComplete, 2000);
                 SaveData saveData = run.Get<SaveData>("saveData");
