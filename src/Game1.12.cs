@@ -726,7 +726,8 @@ namespace AdamantAntsXBOX
 
         /// <summary>
         /// BeginShowSelector cannot be used while the Guide is visible, so the save only starts
-        /// when it is hidden. player.saving stays true until SaveToDevice finishes.
+        /// when it is hidden. player.saving stays true until SaveToDevice finishes, or until the
+        /// selector fails to show.
         /// </summary>
         private void InitiateSave()
         {
