@@ -74,7 +74,7 @@ namespace AdamantAntsXBOX
                             MediaPlayer.Play(songList[3]);
                         // The level only moves to state 5 after the curtain is fully opaque, so
                         // the scene is never seen to switch while still visible.
-                        player.gameState = 5;
+                        player.gameState = GameState.Closing;
                         player.curtainColor.A = 255;
                         // Survivors are antSpawnTarget minus antsKilled, scored relative to
                         // antsToSurvive; this is only computed once, on the frame the curtain

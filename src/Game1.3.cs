@@ -172,7 +172,7 @@ namespace AdamantAntsXBOX
 
             // Moves play past the loading stage; this is done last so the new state never sees an
             // unloaded texture.
-            player.gameState     = 3;
+            player.gameState     = GameState.Opening;
 
            
       }

@@ -109,7 +109,7 @@ namespace AdamantAntsXBOX
 
 						// Start or A on any of the four pads can skip the intro, not only the
 						// controlling pad, because no profile has been chosen yet.
-						for (PlayerIndex playerIndex = PlayerIndex.One; playerIndex <= PlayerIndex.Four; playerIndex = playerIndex + 1)
+						for (PlayerIndex playerIndex = PlayerIndex.One; playerIndex <= PlayerIndex.Four; playerIndex++)
 						{
 							if (GamePad.GetState(playerIndex).Buttons.Start == ButtonState.Pressed || GamePad.GetState(playerIndex).Buttons.A == ButtonState.Pressed)
 							{
@@ -153,7 +153,7 @@ namespace AdamantAntsXBOX
 							videoPlayer.Stop();
 						}
 
-						for (PlayerIndex playerIndex = PlayerIndex.One; playerIndex <= PlayerIndex.Four; playerIndex = playerIndex + 1)
+						for (PlayerIndex playerIndex = PlayerIndex.One; playerIndex <= PlayerIndex.Four; playerIndex++)
 						{
 							if (GamePad.GetState(playerIndex).Buttons.Start == ButtonState.Pressed || GamePad.GetState(playerIndex).Buttons.A == ButtonState.Pressed)
 							{
@@ -421,7 +421,7 @@ namespace AdamantAntsXBOX
 					{
 						// Whichever pad presses Start or A on the type 56 item becomes
 						// controllingPlayer. From then on, all input is read from that pad only.
-						for (PlayerIndex playerIndex = PlayerIndex.One; playerIndex <= PlayerIndex.Four; playerIndex = playerIndex + 1)
+						for (PlayerIndex playerIndex = PlayerIndex.One; playerIndex <= PlayerIndex.Four; playerIndex++)
 						{
 							if(GamePad.GetState(playerIndex).Buttons.Start == ButtonState.Pressed)
                             {
@@ -745,7 +745,7 @@ namespace AdamantAntsXBOX
                 updateWeather();
                 updateSun(currentMouseState, currentPadState);
 				updateDayNightCycle();
-				starSpinSpeed += 0.02f;
+				starSpinAngle += 0.02f;
 			}
 
 			// The pause menu overlays gameplay and is driven by menu.menuOpen rather than
@@ -949,9 +949,9 @@ namespace AdamantAntsXBOX
 
                         if(player.cardSelected == false && player.antSelected == false)
                         {
-                            foreach (SunCollectible sun in mySunCollectibleList)
+                            foreach (SunCollectible sunCollectible in mySunCollectibleList)
                             {
-                                if (Vector2.Distance(player.cursorAbsolutePosition, sun.position) < 35)
+                                if (Vector2.Distance(player.cursorAbsolutePosition, sunCollectible.position) < 35)
                                 {
                                     HUDclicked = true;
                                 }

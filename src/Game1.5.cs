@@ -21,7 +21,7 @@ namespace AdamantAntsXBOX
             #region VIDEO Screen
             // States 0 and 99 both show the current video frame stretched to the full screen.
             // Bloom is switched off before the frame starts.
-            if (player.gameState == 0 || player.gameState == 99)
+            if (player.gameState == GameState.ProfileLoad || player.gameState == GameState.Intro)
             {
                 bloom.Visible = false;
                 bloom.BeginDraw();
@@ -35,7 +35,7 @@ namespace AdamantAntsXBOX
 
             #region MENU Screen
 
-            if (player.gameState == 1)
+            if (player.gameState == GameState.MenuOptionsMenu)
             {
                 bloom.Visible = false;
                 bloom.BeginDraw();
@@ -60,7 +60,7 @@ namespace AdamantAntsXBOX
 
             #region HTP Screen
 
-            if (player.gameState == 3)
+            if (player.gameState == GameState.Opening)
             {
                 bloom.Visible = false;
                 // The menu screens reset bloom to preset 1 every frame, so any setting applied
@@ -74,8 +74,8 @@ namespace AdamantAntsXBOX
 
                 if (gameSettings.weatherEffectsEnabled == true)
                 {
-                    spriteBatch.Draw(TEXstars, new Vector2(640, 640), null, new Color(255, 255, 255, (int)sun.starAlpha), starSpinSpeed / 500, new Vector2(750, 750), 1.0f, SpriteEffects.None, 0);
-                    spriteBatch.Draw(TEXstars, new Vector2(640, 640), null, new Color(255, 255, 255, (int)sun.starAlpha), (starSpinSpeed / 500) + 3, new Vector2(750, 750), 1.5f, SpriteEffects.None, 0);
+                    spriteBatch.Draw(TEXstars, new Vector2(640, 640), null, new Color(255, 255, 255, (int)sun.starAlpha), starSpinAngle / 500, new Vector2(750, 750), 1.0f, SpriteEffects.None, 0);
+                    spriteBatch.Draw(TEXstars, new Vector2(640, 640), null, new Color(255, 255, 255, (int)sun.starAlpha), (starSpinAngle / 500) + 3, new Vector2(750, 750), 1.5f, SpriteEffects.None, 0);
                 }
 
                 spriteBatch.Draw(TEXfade, new Rectangle(0, 0, screenWidth, screenHeight), new Color(255, 255, 255, 255));
@@ -88,7 +88,7 @@ namespace AdamantAntsXBOX
                 // The sun distortion timer falls by 0.1 on every frame this screen is drawn. The
                 // game screen below shares the same counter, so the effect keeps running across
                 // screens.
-                VFXunderwater.Parameters["fTimer"].SetValue((float)(player.sunDistortion)); 
+                VFXunderwater.Parameters["fTimer"].SetValue(player.sunDistortion); 
                 player.sunDistortion -= 0.1f;
                 spriteBatch.Draw(TEXsun, sun.position, null, Color.White, sun.rotation, sun.origin, 0.5f, SpriteEffects.None, 0); // sun
                 spriteBatch.End();
@@ -152,7 +152,7 @@ namespace AdamantAntsXBOX
                             // It is drawn as a dark red band with a black preview and no stats.
                             if (levelItem.levelNumber > saveData.level)
                             {
-                                spriteBatch.Draw(TEXloadItem, new Rectangle((int)0, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y - 25), screenWidth, 150), new Color(50, 0, 0, 255));
+                                spriteBatch.Draw(TEXloadItem, new Rectangle(0, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y - 25), screenWidth, 150), new Color(50, 0, 0, 255));
                                 spriteBatch.Draw(TEXlevelView[levelItem.levelNumber], new Rectangle((int)levelItem.position.X, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y), 500, 100), Color.Black);
                                 spriteBatch.DrawString(FONTuniversalFruitcake, "MISSION " + levelItem.levelNumber + " LOCKED", new Vector2(levelItem.position.X + 550, menu.menuHeight + player.loadItemHeight + levelItem.position.Y), Color.DarkRed);
                             } 
@@ -161,7 +161,7 @@ namespace AdamantAntsXBOX
                             // text from +550 to +900.
                             if (levelItem.levelNumber <= saveData.level)
                             {
-                                spriteBatch.Draw(TEXloadItem, new Rectangle((int)0, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y - 25), screenWidth, 150), new Color(30, 30, 30, 255));
+                                spriteBatch.Draw(TEXloadItem, new Rectangle(0, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y - 25), screenWidth, 150), new Color(30, 30, 30, 255));
                                 spriteBatch.Draw(TEXlevelView[levelItem.levelNumber], new Rectangle((int)levelItem.position.X, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y), 500, 100), Color.Gray);
                                 spriteBatch.DrawString(FONTuniversalFruitcake, "MISSION " + levelItem.levelNumber, new Vector2(levelItem.position.X + 550, menu.menuHeight + player.loadItemHeight + levelItem.position.Y), Color.DarkGoldenrod);
                                 // The best time is printed as raw minutes and seconds with no
@@ -175,7 +175,7 @@ namespace AdamantAntsXBOX
                             // one.
                             if (levelItem.levelIsHighlighted == true && levelItem.levelNumber <= saveData.level)
                             {
-                                spriteBatch.Draw(TEXloadItem, new Rectangle((int)0, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y - 25), screenWidth, 150), Color.White);
+                                spriteBatch.Draw(TEXloadItem, new Rectangle(0, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y - 25), screenWidth, 150), Color.White);
                                 spriteBatch.Draw(TEXlevelView[levelItem.levelNumber], new Rectangle((int)levelItem.position.X, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y), 500, 100), Color.White);
                                 spriteBatch.DrawString(FONTuniversalFruitcake, "MISSION " + levelItem.levelNumber, new Vector2(levelItem.position.X + 550, menu.menuHeight + player.loadItemHeight + levelItem.position.Y), Color.Yellow);
                                 // A recorded time above zero is the test for whether the mission
@@ -201,13 +201,13 @@ namespace AdamantAntsXBOX
                         {
                             if (levelItem.levelNumber > saveData.level)
                             {
-                                spriteBatch.Draw(TEXloadItem, new Rectangle((int)0, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y - 25), screenWidth, 150), new Color(50, 0, 0, 255));
+                                spriteBatch.Draw(TEXloadItem, new Rectangle(0, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y - 25), screenWidth, 150), new Color(50, 0, 0, 255));
                                 spriteBatch.Draw(TEXlevelView[levelItem.levelNumber], new Rectangle((int)levelItem.position.X + 80, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y), 740, 100), Color.Black);
                                 spriteBatch.DrawString(FONTuniversalFruitcake, "MISSION " + levelItem.levelNumber + " LOCKED", new Vector2(levelItem.position.X + 900, menu.menuHeight + player.loadItemHeight + levelItem.position.Y), Color.DarkRed);
                             }
                             if (levelItem.levelNumber <= saveData.level)
                             {
-                                spriteBatch.Draw(TEXloadItem, new Rectangle((int)0, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y - 25), screenWidth, 150), new Color(30, 30, 30, 355));
+                                spriteBatch.Draw(TEXloadItem, new Rectangle(0, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y - 25), screenWidth, 150), new Color(30, 30, 30, 255));
                                 spriteBatch.Draw(TEXlevelView[levelItem.levelNumber], new Rectangle((int)levelItem.position.X + 80, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y), 740, 100), Color.Gray);
                                 spriteBatch.DrawString(FONTuniversalFruitcake, "MISSION " + levelItem.levelNumber, new Vector2(levelItem.position.X + 900, menu.menuHeight + player.loadItemHeight + levelItem.position.Y), Color.DarkGoldenrod);
                                 spriteBatch.DrawString(FONTcard, "BEST SCORE: " + saveData.bestScore[levelItem.levelNumber], new Vector2(levelItem.position.X + 900, menu.menuHeight + player.loadItemHeight + levelItem.position.Y + 20), Color.Gray);
@@ -216,7 +216,7 @@ namespace AdamantAntsXBOX
                             }
                             if (levelItem.levelIsHighlighted == true && levelItem.levelNumber <= saveData.level)
                             {
-                                spriteBatch.Draw(TEXloadItem, new Rectangle((int)0, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y - 25), screenWidth, 150), Color.White);
+                                spriteBatch.Draw(TEXloadItem, new Rectangle(0, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y - 25), screenWidth, 150), Color.White);
                                 spriteBatch.Draw(TEXlevelView[levelItem.levelNumber], new Rectangle((int)levelItem.position.X + 80, (int)(menu.menuHeight + player.loadItemHeight + levelItem.position.Y), 740, 100), Color.White);
                                 spriteBatch.DrawString(FONTuniversalFruitcake, "MISSION " + levelItem.levelNumber, new Vector2(levelItem.position.X + 900, menu.menuHeight + player.loadItemHeight + levelItem.position.Y), Color.Yellow);
                                 if (saveData.bestMinutes[levelItem.levelNumber] > 0 || saveData.bestSeconds[levelItem.levelNumber] > 0)
@@ -302,7 +302,7 @@ namespace AdamantAntsXBOX
 
             #region GAME SCREEN
 
-            if (player.gameState == 10)
+            if (player.gameState == GameState.Gameplay)
             {
                 #region RENDER TO TEXTURE | BACKGROUND | WEATHER
 
@@ -317,11 +317,11 @@ namespace AdamantAntsXBOX
                 if (gameSettings.weatherEffectsEnabled == true)
                 {
                     // The stars turn with the water ripple timer here. The menu sky uses
-                    // starSpinSpeed instead. Both layers are centred at 640,640 around their own
+                    // starSpinAngle instead. Both layers are centred at 640,640 around their own
                     // 750,750 origin, and the second layer is offset by 3 radians and drawn at 1.5
                     // scale.
-                    spriteBatch.Draw(TEXstars, new Vector2(640, 640), null, new Color(255, 255, 255, (int)sun.starAlpha), waterRippleSpeed / 500, new Vector2(750, 750), 1.0f, SpriteEffects.None, 0);
-                    spriteBatch.Draw(TEXstars, new Vector2(640, 640), null, new Color(255, 255, 255, (int)sun.starAlpha), (waterRippleSpeed / 500) + 3, new Vector2(750, 750), 1.5f, SpriteEffects.None, 0);
+                    spriteBatch.Draw(TEXstars, new Vector2(640, 640), null, new Color(255, 255, 255, (int)sun.starAlpha), waterRippleTimer / 500, new Vector2(750, 750), 1.0f, SpriteEffects.None, 0);
+                    spriteBatch.Draw(TEXstars, new Vector2(640, 640), null, new Color(255, 255, 255, (int)sun.starAlpha), (waterRippleTimer / 500) + 3, new Vector2(750, 750), 1.5f, SpriteEffects.None, 0);
                 }
 
                 spriteBatch.Draw(TEXfade, new Rectangle(0, 0, screenWidth, screenHeight), new Color(255, 255, 255, 255));
@@ -330,7 +330,7 @@ namespace AdamantAntsXBOX
                 // This is the same sun treatment as the how-to-play screen, with its own batch so
                 // the distortion shader touches only the sun.
                 spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied, null, null, null, VFXunderwater);
-                VFXunderwater.Parameters["fTimer"].SetValue((float)(player.sunDistortion));
+                VFXunderwater.Parameters["fTimer"].SetValue(player.sunDistortion);
                 player.sunDistortion -= 0.1f;
                 spriteBatch.Draw(TEXsun, sun.position, null, Color.White, sun.rotation, sun.origin, 0.5f, SpriteEffects.None, 0); // sun
                 spriteBatch.End();
@@ -365,7 +365,7 @@ namespace AdamantAntsXBOX
                 // placement.
                 for (int i = 0; i < player.mapWidth; i += TEXbackground[player.backgroundType].Width)
                 {
-                    spriteBatch.Draw(TEXbackground[player.backgroundType], new Vector2((float)i + (float)player.parallaxOffset.X - 500, (float)player.parallaxOffset.Y + 200), null, Color.White, 0, player.parallaxOrigin, (float)player.parallaxScale, SpriteEffects.None, 0);
+                    spriteBatch.Draw(TEXbackground[player.backgroundType], new Vector2((float)i + player.parallaxOffset.X - 500, player.parallaxOffset.Y + 200), null, Color.White, 0, player.parallaxOrigin, (float)player.parallaxScale, SpriteEffects.None, 0);
                 }
                 foreach (Helicopter helicopter in myHelicopterList)
                 {
@@ -397,9 +397,9 @@ namespace AdamantAntsXBOX
                 }
                 foreach (Flag flag in myFlagList)
                 {
-                    if (flag.type == 1)
+                    if (flag.type == (int)GameConstants.FLAG_PROPERTIES.NOT_USED)
                         spriteBatch.Draw(TEXantFlag[flag.frame], flag.position, null, flag.color, flag.rotation, flag.origin, flag.scale, SpriteEffects.None, 0);
-                    if (flag.type == 2)
+                    if (flag.type == (int)GameConstants.FLAG_PROPERTIES.FLAG_AVAILABLE)
                         spriteBatch.Draw(TEXwormFlag[flag.frame], flag.position, null, flag.color, flag.rotation, flag.origin, flag.scale, SpriteEffects.None, 0);
                 }
                 // Level 12 alone shows the queen at a fixed map position, scaled to 0.3 and
@@ -550,7 +550,7 @@ namespace AdamantAntsXBOX
                                                         }
                                                         else
                                                         {
-                                                            if (ant.action == 99)
+                                                            if (ant.action == (int)GameConstants.ANT_ACTIONS.PARACHUTE)
                                                             {
                                                                 spriteBatch.Draw(TEXparachute, ant.position, null, ant.color, ant.parachuteSway, ant.origin, ant.scale, SpriteEffects.None, 0);
                                                             }
@@ -755,9 +755,9 @@ namespace AdamantAntsXBOX
                 {
                     spriteBatch.Draw(TEXsmoke, dust.position, null, dust.color, dust.rotation, dust.origin, dust.scale, SpriteEffects.None, 0);
                 }
-                foreach (SunCollectible sun in mySunCollectibleList)
+                foreach (SunCollectible sunCollectible in mySunCollectibleList)
                 {
-                    spriteBatch.Draw(TEXsunPickup, sun.position, null, sun.color, sun.rotation, sun.origin, sun.scale, SpriteEffects.None, 0);
+                    spriteBatch.Draw(TEXsunPickup, sunCollectible.position, null, sunCollectible.color, sunCollectible.rotation, sunCollectible.origin, sunCollectible.scale, SpriteEffects.None, 0);
                 }
 
                 foreach (Ant ant in myAntList)
@@ -789,7 +789,6 @@ namespace AdamantAntsXBOX
                 // The render target must be released before its texture is drawn. A target cannot
                 // be sampled while it is still bound for output.
                 GraphicsDevice.SetRenderTarget(null);
-                SceneTexture = renderTarget;
 
                 bloom.BeginDraw();
                 // This clears depth as well, before the composited scene is drawn into the bloom
@@ -800,11 +799,11 @@ namespace AdamantAntsXBOX
                 // The ripple timer drifts by waterDisturbance every frame. Stronger disturbance
                 // speeds up the water shader, and the same value also spins the stars in the game
                 // sky.
-                waterRippleSpeed -= player.waterDisturbance;
-                VFXwaterReflect.Parameters["timeraslow"].SetValue(waterRippleSpeed);
+                waterRippleTimer -= player.waterDisturbance;
+                VFXwaterReflect.Parameters["timeraslow"].SetValue(waterRippleTimer);
                 // Screen shake is applied here as an offset of the whole composited frame, so
                 // every world layer shakes together and the HUD drawn afterwards stays still.
-                spriteBatch.Draw(SceneTexture, new Rectangle((int)player.screenShake.X, (int)player.screenShake.Y, screenWidth, screenHeight), Color.White);
+                spriteBatch.Draw(renderTarget, new Rectangle((int)player.screenShake.X, (int)player.screenShake.Y, screenWidth, screenHeight), Color.White);
                 spriteBatch.End();
 
                 #endregion
@@ -1006,7 +1005,7 @@ namespace AdamantAntsXBOX
 
             #region MEGA BLOOM
 
-            if (player.gameState == 5)
+            if (player.gameState == GameState.Closing)
             {
                 bloom.Visible = false;
                 bloom.Settings = BloomSettings.PresetSettings[1];
@@ -1148,7 +1147,7 @@ namespace AdamantAntsXBOX
                                                             if (player.calculatedPercentage >= 100)
                                                                 player.scoreCalculated = (int)player.calculatedPercentage * 2 + player.calculatedBirds * 5 + player.calculatedWorms * 10 + player.calculatedSun * 2;
                                                             else
-                                                                player.scoreCalculated = (int)(player.calculatedPercentage * 1) + player.calculatedBirds * 5 + player.calculatedWorms * 10 + player.calculatedSun * 2;
+                                                                player.scoreCalculated = (int)player.calculatedPercentage + player.calculatedBirds * 5 + player.calculatedWorms * 10 + player.calculatedSun * 2;
                                                         }
                                                         player.antsSurvivalPercentage -= 1;
                                                         player.calculatedPercentage += 1;
@@ -1344,7 +1343,7 @@ namespace AdamantAntsXBOX
                        
             #region MISSION SELECT LOADING
 
-            if (player.gameState == 6)
+            if (player.gameState == GameState.Outro)
             {
                 bloom.Visible = false;
                 bloom.BeginDraw();

@@ -30,7 +30,7 @@ namespace AdamantAntsXBOX
             // well as new captures.
             foreach(Flag tempFlag in myFlagList)
             {
-				if (tempFlag.type ==1)player.flagsCollected ++;
+				if (tempFlag.type == (int)GameConstants.FLAG_PROPERTIES.NOT_USED)player.flagsCollected ++;
 				
 				if (player.levelComplete==false)
 				{

@@ -159,7 +159,7 @@ a.position.X += 10;
 }
 // A fallSpeed above 5 forces the falling state and action 1, but not for actions that handle their
 // own vertical motion: 4, 1, 3, 9, 7 and 99.
-if (a.action != 4 && a.action != 1 && a.action != 3 && a.action != 9 && a.action != 7 && a.action != 99 && a.fallSpeed > 5)
+if (a.action != 4 && a.action != 1 && a.action != 3 && a.action != 9 && a.action != 7 && a.action != (int)GameConstants.ANT_ACTIONS.PARACHUTE && a.fallSpeed > 5)
 {
 a.isFalling = true;
 a.action = 1;
@@ -665,7 +665,7 @@ myAntDeleteList.Add(a);
 }
 }
 }else{
-if (a.action == 99)
+if (a.action == (int)GameConstants.ANT_ACTIONS.PARACHUTE)
 {
 a.isFalling = true;
 a.fallSpeed = 1;

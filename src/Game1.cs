@@ -100,13 +100,12 @@ namespace AdamantAntsXBOX
         /// shaders can be applied to the whole frame before it reaches the back buffer.
         /// </summary>
         RenderTarget2D renderTarget; //this is used for backbuffer effects
-        Texture2D SceneTexture; //this is used for backbuffer effects
         /// <summary>
         /// Starts at zero so the water ripple does not move until the game raises it.
         /// </summary>
-        float waterRippleSpeed = 0; //ripple goes faster as you go deeper
+        float waterRippleTimer = 0; //ripple goes faster as you go deeper
         Texture2D TEXcurrentTerrain; //this is used for backbuffer effects
-        float starSpinSpeed; //speed of the menu items inside the stars
+        float starSpinAngle; //spin angle of the menu items inside the stars
 
         //Level views
         Texture2D[] TEXlevelView = new Texture2D[13]; 

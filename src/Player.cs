@@ -156,7 +156,7 @@ namespace AdamantAntsXBOX
 
         //GAMESTATE//
         //0 = menu, 1 = instructions, 2 = game
-        public int gameState = 99;
+        public int gameState = GameState.Intro;
 
         // Introduction Music
         public int introScreenNumber = 0;
