@@ -390,14 +390,14 @@ namespace AdamantAntsXBOX
                         // SmoothStep with amount 0.04 moves only a little toward ±0.5 each update.
                         // Switching direction at ±0.45 keeps the sway from stalling right at the
                         // limit.
-                        worm.parachuteSway = (float)MathHelper.SmoothStep(worm.parachuteSway, 0.5f, 0.04f);
+                        worm.parachuteSway = MathHelper.SmoothStep(worm.parachuteSway, 0.5f, 0.04f);
                         if (worm.parachuteSway > 0.45f)
                             worm.parachuteSwayDirection = 2;
                     }
 
                     if (worm.parachuteSwayDirection == 2)
                     {
-                        worm.parachuteSway = (float)MathHelper.SmoothStep(worm.parachuteSway, -0.5f, 0.04f);
+                        worm.parachuteSway = MathHelper.SmoothStep(worm.parachuteSway, -0.5f, 0.04f);
                         if (worm.parachuteSway < -0.45f)
                             worm.parachuteSwayDirection = 1;
                     }
@@ -567,8 +567,8 @@ namespace AdamantAntsXBOX
                 wormBullet.position.X = position.X;
                 wormBullet.position.Y = position.Y - 10;
                 // bulletAccuracy is in hundredths of a radian, so an accuracy of 10 spreads shots
-                // by up to ±0.1 rad. A value of 0 or less makes Next throw when it gets (0,0)? No,
-                // Next(0,0) returns 0; a negative value would throw.
+                // by up to ±0.1 rad. An accuracy of 0 gives Next(0,0), which returns 0; a negative
+                // value would throw.
                 wormBullet.rotation = rotation + randomizer.Next(-player.bulletAccuracy, player.bulletAccuracy) / 100f;
                 wormBullet.type = type;
                 myWormBulletList.Add(wormBullet);

@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Storage;
-using Array = System.Array;
 
 namespace AdamantAntsXBOX
 {
@@ -230,8 +229,8 @@ namespace AdamantAntsXBOX
                         }
                     }
 
-                    int i2 = randomizer.Next(1, 200);
-                    if (i2 == 10)
+                    int playBirdNoise = randomizer.Next(1, 200);
+                    if (playBirdNoise == 10)
                     {
                         // Next(1, 5) picks indices 1 to 4 only, so FXbirdNoise[0] is never played.
                         createPositionalSound(FXbirdNoise[randomizer.Next(1, 5)], player.cameraPosition, myBird.position);
@@ -252,9 +251,9 @@ namespace AdamantAntsXBOX
                         // Each ant is checked with a 1 in myAntList.Count chance, so about one ant
                         // per frame is tested against the attack distance; on average every ant is
                         // tested about once every Count frames.
-                        int randumm = randomizer.Next(0, myAntList.Count);
+                        int checkThisAnt = randomizer.Next(0, myAntList.Count);
 
-                        if (randumm == 0)
+                        if (checkThisAnt == 0)
                         {
                             // The distance is measured to roughly the middle of the ant's height,
                             // position minus half the origin's Y.
@@ -552,7 +551,7 @@ namespace AdamantAntsXBOX
             // 1.5 radians is subtracted before the (0,-1) up vector is rotated, and the launch
             // point is raised 50 pixels. The speed is power / 50, so a power of 80 gives 1.6 per
             // frame.
-            rotation -= (float)1.5;
+            rotation -= 1.5f;
             mortar = new Mortar();
             mortar.type = type;
             mortar.position.X = position.X;
@@ -647,10 +646,10 @@ namespace AdamantAntsXBOX
                 {
                     foreach (Worm myWorm in myWormList)
                     {
-                        float distanceFromMortar = Vector2.Distance(atomBomb.position, myWorm.position);
-                        if (distanceFromMortar < atomBomb.blastRadius)
+                        float distanceFromBomb = Vector2.Distance(atomBomb.position, myWorm.position);
+                        if (distanceFromBomb < atomBomb.blastRadius)
                         {
-                            float actualDamage = (((atomBomb.blastRadius - distanceFromMortar) / (atomBomb.blastRadius / 2)) / 2);
+                            float actualDamage = (((atomBomb.blastRadius - distanceFromBomb) / (atomBomb.blastRadius / 2)) / 2);
                             myWorm.health -= (int)(actualDamage * 40);
                         }
                     }
@@ -717,7 +716,7 @@ namespace AdamantAntsXBOX
                         {
                             // Airstrike bombs are type 2 mortars fired at 2.7 radians with power
                             // 80.
-                            createMortar(new Vector2(myAirstrike.position.X + 30, myAirstrike.position.Y + 70), (float)2.7, 80, 2);
+                            createMortar(new Vector2(myAirstrike.position.X + 30, myAirstrike.position.Y + 70), 2.7f, 80, 2);
                             myAirstrike.bombsDropped++;
                             myAirstrike.dropTimer = 0;
                             if (myAirstrike.bombsDropped >= myAirstrike.bombDropTarget)

@@ -376,7 +376,7 @@ namespace AdamantAntsXBOX
                 // via (2500, -300) to (2050, -700).
                 foreach (Flag f in myFlagList)
                 {
-                    if (f.type == 2)
+                    if (f.type == (int)GameConstants.FLAG_PROPERTIES.FLAG_AVAILABLE)
                     {
                         createHelicopter(new Vector2(f.position.X + 500, -700), new Vector2(f.position.X - 50, f.position.Y - 200), new Vector2(f.position.X - 500, -700), false, 1);
                     }
@@ -415,7 +415,7 @@ namespace AdamantAntsXBOX
 
                 foreach (Flag f in myFlagList)
                 {
-                    if (f.type == 2)
+                    if (f.type == (int)GameConstants.FLAG_PROPERTIES.FLAG_AVAILABLE)
                     {
                         createHelicopter(new Vector2(f.position.X + 500, -700), new Vector2(f.position.X + 50, f.position.Y - 150), new Vector2(f.position.X - 500, -700), false, 2);
                     }
@@ -454,7 +454,7 @@ namespace AdamantAntsXBOX
 
                 foreach (Flag f in myFlagList)
                 {
-                    if (f.type == 2)
+                    if (f.type == (int)GameConstants.FLAG_PROPERTIES.FLAG_AVAILABLE)
                     {
                         createHelicopter(new Vector2(f.position.X + 500, -700), new Vector2(f.position.X + 10, f.position.Y - 80), new Vector2(f.position.X - 500, -700), false, 2);
                     }
@@ -492,7 +492,7 @@ namespace AdamantAntsXBOX
 
                 foreach (Flag f in myFlagList)
                 {
-                    if (f.type == 2)
+                    if (f.type == (int)GameConstants.FLAG_PROPERTIES.FLAG_AVAILABLE)
                     {
                         createHelicopter(new Vector2(f.position.X + 500, -700), new Vector2(f.position.X + 10, f.position.Y - 80), new Vector2(f.position.X - 500, -700), false, 2);
                     }
@@ -530,7 +530,7 @@ namespace AdamantAntsXBOX
 
                 foreach (Flag f in myFlagList)
                 {
-                    if (f.type == 2)
+                    if (f.type == (int)GameConstants.FLAG_PROPERTIES.FLAG_AVAILABLE)
                     {
                         createHelicopter(new Vector2(f.position.X + 500, -700), new Vector2(f.position.X + 10, f.position.Y - 150), new Vector2(f.position.X - 500, -700), false, 2);
                     }
@@ -648,9 +648,6 @@ namespace AdamantAntsXBOX
                 // Next(20, 50) returns 20 to 49, so the scale ranges from 0.5 to 1.225.
                 menuCloud.scale = ((float)randomizer.Next(20, 50)) / 40;
                 menuCloud.type = randomizer.Next(1, 5);
-                // Removal is deferred to this second pass because removing from myMenuCloudList
-                // inside the foreach above would throw InvalidOperationException for a modified
-                // collection.
                 myMenuCloudList.Add(menuCloud);
             }
         }
@@ -674,23 +671,26 @@ namespace AdamantAntsXBOX
                 myMenuCloudList.Add(menuCloud);
             }
 
-            foreach (MenuCloud g in myMenuCloudList)
+            foreach (MenuCloud myMenuCloud in myMenuCloudList)
             {
-                g.position.X -= g.speed;
+                myMenuCloud.position.X -= myMenuCloud.speed;
 
                 // A cloud is dropped once it is past X -400, which leaves room for a scaled cloud
                 // to move fully off screen first.
-                if (g.position.X < -400)
+                if (myMenuCloud.position.X < -400)
                 {
-                    myMenuCloudDeleteList.Add(g);
+                    myMenuCloudDeleteList.Add(myMenuCloud);
                 }
             }
 
+            // Removal is deferred to this second pass because removing from myMenuCloudList
+            // inside the foreach above would throw InvalidOperationException for a modified
+            // collection.
             if (myMenuCloudDeleteList.Count > 0)
             {
-                foreach (MenuCloud g in myMenuCloudDeleteList)
+                foreach (MenuCloud myMenuCloudDelete in myMenuCloudDeleteList)
                 {
-                    myMenuCloudList.Remove(g);
+                    myMenuCloudList.Remove(myMenuCloudDelete);
                 }
 
                 myMenuCloudDeleteList.Clear();

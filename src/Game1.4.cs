@@ -1544,7 +1544,7 @@ namespace AdamantAntsXBOX
 
 									if(ant.iconDirection == 1)
 									{
-										ant.iconScale = (float)MathHelper.SmoothStep(ant.iconScale, 0.8f, 0.1f);
+										ant.iconScale = MathHelper.SmoothStep(ant.iconScale, 0.8f, 0.1f);
 
 										if (ant.iconScale > 0.7f)
 											ant.iconDirection = 2;
@@ -1553,7 +1553,7 @@ namespace AdamantAntsXBOX
 									{
 										if (ant.iconDirection == 2)
 										{
-											ant.iconScale = (float)MathHelper.SmoothStep(ant.iconScale, 0.4f, 0.1f);
+											ant.iconScale = MathHelper.SmoothStep(ant.iconScale, 0.4f, 0.1f);
 
 											if (ant.iconScale < 0.5f)
 												ant.iconDirection = 1;
@@ -2257,7 +2257,7 @@ namespace AdamantAntsXBOX
                 {
                     if (player.cursorScaleDirection == 1)
                     {
-                        player.cursorScale = (float)MathHelper.SmoothStep(player.cursorScale, 0.5f, 0.1f);
+                        player.cursorScale = MathHelper.SmoothStep(player.cursorScale, 0.5f, 0.1f);
 
                         if (player.cursorScale > 0.4f)
                             player.cursorScaleDirection = 2;
@@ -2266,7 +2266,7 @@ namespace AdamantAntsXBOX
                     {
                         if (player.cursorScaleDirection == 2)
                         {
-                            player.cursorScale = (float)MathHelper.SmoothStep(player.cursorScale, 0.2f, 0.1f);
+                            player.cursorScale = MathHelper.SmoothStep(player.cursorScale, 0.2f, 0.1f);
 
                             if (player.cursorScale < 0.3f)
                                 player.cursorScaleDirection = 1;

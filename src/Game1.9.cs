@@ -393,7 +393,7 @@ a.position.Y += a.flyingWeight;
 // doesn't stay embedded.
 if (!a.hasDeployedRope)
 {
-a.position.Y = (float)MathHelper.SmoothStep(a.position.Y, a.targetHeight, 0.1f);
+a.position.Y = MathHelper.SmoothStep(a.position.Y, a.targetHeight, 0.1f);
 if (DetectSingleCollision(new Rectangle((int)a.position.X - 20, (int)a.position.Y - 50, 40, 10), new Rectangle(0, 0, TEXcurrentTerrain.Width, TEXcurrentTerrain.Height), COLterrainData) != 0)
 {
 a.isFalling = false;
@@ -477,7 +477,7 @@ float angle = (float)Math.Atan2(change.Y, change.X);
 // The barrel turns a fraction gunRotationSpeed of the wrapped angle error each frame. It is then
 // clamped to between -0.9 and 0 radians, so it only aims forward and upward.
 float value = MathHelper.WrapAngle(angle - a.rotation) * a.gunRotationSpeed;
-a.rotation = (float)MathHelper.WrapAngle(a.rotation + value);
+a.rotation = MathHelper.WrapAngle(a.rotation + value);
 if (a.rotation < -0.9f) a.rotation = -0.9f;
 if (a.rotation > 0) a.rotation = 0; 
 // The gun only fires within 0.8 radians of the bird. gunFiringOffset is a recoil kick set to -5
@@ -539,12 +539,12 @@ a.shieldAntGroundHeight = (int)a.position.Y;
 if (a.shieldAntFloatDirection == 1)
 {
 // In the air, the shield ant bobs between an offset of about 10 and shieldAntFloatHeight.
-a.shieldAntOffset = (float)MathHelper.SmoothStep(a.shieldAntOffset, a.shieldAntFloatHeight, 0.01f);
+a.shieldAntOffset = MathHelper.SmoothStep(a.shieldAntOffset, a.shieldAntFloatHeight, 0.01f);
 if (a.shieldAntOffset > a.shieldAntFloatHeight - 0.01f) a.shieldAntFloatDirection = 2;
 }
 if (a.shieldAntFloatDirection == 2)
 {
-a.shieldAntOffset = (float)MathHelper.SmoothStep(a.shieldAntOffset, 0, 0.01f);
+a.shieldAntOffset = MathHelper.SmoothStep(a.shieldAntOffset, 0, 0.01f);
 if (a.shieldAntOffset < 10.01f) a.shieldAntFloatDirection = 1;
 }
 }
@@ -584,7 +584,7 @@ if (a.mortarFrameTimer > 5)
 if (a.mortarFrame < 5) a.mortarFrame++;
 a.mortarFrameTimer = 0;
 }
-a.mortarAngle = (float)MathHelper.SmoothStep(a.mortarAngle, a.mortarFireAngle, 0.1f);
+a.mortarAngle = MathHelper.SmoothStep(a.mortarAngle, a.mortarFireAngle, 0.1f);
 if (a.mortarAngle > a.mortarFireAngle - 0.1f && a.mortarAngle < a.mortarFireAngle + 0.1f)
 {
 createMortar(a.position, a.mortarAngle, a.mortarFirePower, 1);
@@ -674,12 +674,12 @@ if (a.scale < 0.4f) a.scale += 0.005f;
 if (a.scale > 0.4f) a.scale = 0.4f;
 if (a.parachuteSwayDirection == 1)
 {
-a.parachuteSway = (float)MathHelper.SmoothStep(a.parachuteSway, 0.5f, 0.04f);
+a.parachuteSway = MathHelper.SmoothStep(a.parachuteSway, 0.5f, 0.04f);
 if (a.parachuteSway > 0.45f) a.parachuteSwayDirection = 2;
 }
 if (a.parachuteSwayDirection == 2)
 {
-a.parachuteSway = (float)MathHelper.SmoothStep(a.parachuteSway, -0.5f, 0.04f);
+a.parachuteSway = MathHelper.SmoothStep(a.parachuteSway, -0.5f, 0.04f);
 if (a.parachuteSway < -0.45f) a.parachuteSwayDirection = 1;
 }
 // A parachutist lands when terrain appears anywhere in a 150-pixel tall box. It is then shifted
