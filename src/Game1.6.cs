@@ -23,31 +23,31 @@ namespace AdamantAntsXBOX
             if (button == 0)
             {
                     stringOffset = (ScreenWidth / 2) - (int)stringDimensions.X / 2;
-                    spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 2, ((int)screenHeight * customHeight) + 2), new Color(0, 0, 0, (int)drawColor.A));
-                    spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset, ((int)screenHeight * customHeight)), drawColor);
+                    spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 2, (screenHeight * customHeight) + 2), new Color(0, 0, 0, (int)drawColor.A));
+                    spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset, (screenHeight * customHeight)), drawColor);
             }
             if (button == 1)
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.65f) + 3), new Color(0, 0, 0, (int)drawColor.A));
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.65f)), drawColor);
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, (screenHeight * 0.65f) + 3), new Color(0, 0, 0, (int)drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, (screenHeight * 0.65f)), drawColor);
             }
             
             if (button == 2)
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.7f) + 3), new Color(0, 0, 0, (int)drawColor.A));
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.7f)), drawColor);
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, (screenHeight * 0.7f) + 3), new Color(0, 0, 0, (int)drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, (screenHeight * 0.7f)), drawColor);
             }
             
             if (button == 3)
 
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.75f) + 3), new Color(0, 0, 0, (int)drawColor.A));
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.75f)), drawColor);
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, (screenHeight * 0.75f) + 3), new Color(0, 0, 0, (int)drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, (screenHeight * 0.75f)), drawColor);
             }
             if (button == 4)
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.8f) + 3), new Color(0, 0, 0, (int)drawColor.A));
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.8f)), drawColor);
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, (screenHeight * 0.8f) + 3), new Color(0, 0, 0, (int)drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, (screenHeight * 0.8f)), drawColor);
             }
 
          }
@@ -67,26 +67,26 @@ namespace AdamantAntsXBOX
 
             if (button == 1)
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.65f) + 3), new Color(0, 0, 0, (int)drawColor.A));
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.65f)), drawColor);
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, (screenHeight * 0.65f) + 3), new Color(0, 0, 0, (int)drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, (screenHeight * 0.65f)), drawColor);
             }
 
             if (button == 2)
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.7f) + 3), new Color(0, 0, 0, (int)drawColor.A));
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.7f)), drawColor);
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, (screenHeight * 0.7f) + 3), new Color(0, 0, 0, (int)drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, (screenHeight * 0.7f)), drawColor);
             }
 
             if (button == 3)
 
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.75f) + 3), new Color(0, 0, 0, (int)drawColor.A));
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.75f)), drawColor);
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, (screenHeight * 0.75f) + 3), new Color(0, 0, 0, (int)drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, (screenHeight * 0.75f)), drawColor);
             }
             if (button == 4)
             {
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, ((int)screenHeight * 0.8f) + 3), new Color(0, 0, 0, (int)drawColor.A));
-                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, ((int)screenHeight * 0.8f)), drawColor);
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25 + 3, (screenHeight * 0.8f) + 3), new Color(0, 0, 0, (int)drawColor.A));
+                spriteBatch.DrawString(spriteFont, text, new Vector2(stringOffset + 25, (screenHeight * 0.8f)), drawColor);
             }
 
         }
@@ -336,7 +336,7 @@ namespace AdamantAntsXBOX
             // removed from the collection here.
             bloom = new BloomComponent(this);
             Components.Add(bloom);
-            bloom.Settings = BloomSettings.PresetSettings[(int)1];
+            bloom.Settings = BloomSettings.PresetSettings[1];
             bloom.Visible = false;
             bloom.ShowBuffer = BloomComponent.IntermediateBuffer.FinalResult;
 
@@ -351,7 +351,7 @@ namespace AdamantAntsXBOX
             {
                 menuItem.position.X = screenWidth / 2;
 
-                if (menuItem.menuIndex == (int)10)
+                if (menuItem.menuIndex == 10)
                 {
                     if (gameSettings.resolution == 1280)
                     {
@@ -400,15 +400,15 @@ namespace AdamantAntsXBOX
                     // mapWidth, so volume stays between 0 and 1 while distance is below mapWidth.
                     float volume = (player.mapWidth - distance) / (player.mapWidth / 2) / 2;
 
-                    float position = 0;
+                    float pan = 0;
 
                     if (listeningPosition.X < emitterPosition.X)
-                        position = 0.5f;
+                        pan = 0.5f;
 
                     if (listeningPosition.X > emitterPosition.X)
-                        position = -0.5f;
+                        pan = -0.5f;
 
-                   soundEffect.Play(volume, 0, position);
+                   soundEffect.Play(volume, 0, pan);
 
                 }
             }
@@ -429,16 +429,16 @@ namespace AdamantAntsXBOX
                 {
                     float volume = (player.mapWidth - distance) / (player.mapWidth / 2) / 2;
 
-                    float position = 0;
+                    float pan = 0;
 
                     if (listeningPosition.X < emitterPosition.X)
-                        position = 0.5f;
+                        pan = 0.5f;
 
                     if (listeningPosition.X > emitterPosition.X)
-                        position = -0.5f;
+                        pan = -0.5f;
 
                     soundEffectInstance.Play();
-                    soundEffectInstance.Pan = position;
+                    soundEffectInstance.Pan = pan;
                     soundEffectInstance.Volume = volume;
 
 
@@ -696,9 +696,9 @@ namespace AdamantAntsXBOX
                     // A storm starts only when the random value equals 10, so chanceOfRain must be
                     // greater than 10 or the storm can never start. With chanceOfRain 1000, the
                     // odds per call are 1 in 999.
-                    int randomColor = randomizer.Next(1, weather.chanceOfRain);
+                    int randomRain = randomizer.Next(1, weather.chanceOfRain);
 
-                    if (randomColor == 10)
+                    if (randomRain == 10)
                     {
                         weather.isCloudy = true;
 
@@ -850,7 +850,7 @@ namespace AdamantAntsXBOX
                     cloud.rotation = randomizer.Next(-5, 5) / 100f;
                     cloud.scale = randomizer.Next(20, 40) / 10f;
                     if (!isStormCloud)
-                        cloud.color = new Color(255, 255, 255, (int)(byte)randomizer.Next(150, 200));
+                        cloud.color = new Color(255, 255, 255, randomizer.Next(150, 200));
 
                     else
                         cloud.color = new Color(50, 50, 50, 255);

@@ -792,7 +792,7 @@ namespace AdamantAntsXBOX
                 foreach (Bird bird in myBirdList)
                 {
 
-                    if (Vector2.Distance(aaBullet.position, bird.position) < (30))
+                    if (Vector2.Distance(aaBullet.position, bird.position) < 30)
                     {
 
                         // Each hit takes 5 health. Removal of the bird is left to the bird update.
@@ -911,7 +911,7 @@ namespace AdamantAntsXBOX
 
                     // Restarting the sound when it has stopped keeps the rotor looping for as long
                     // as the helicopter is active.
-                    if (helicopter.FXheliInstance.State == Microsoft.Xna.Framework.Audio.SoundState.Stopped) helicopter.FXheliInstance.Play();
+                    if (helicopter.FXheliInstance.State == SoundState.Stopped) helicopter.FXheliInstance.Play();
 
                     helicopter.bladeTimer++;
                     if (helicopter.bladeTimer > helicopter.bladeThreshold)
@@ -1090,7 +1090,7 @@ namespace AdamantAntsXBOX
                 {
                     // An inactive helicopter's sound is stopped if it is still playing and then
                     // released, and the helicopter is removed.
-                    if (helicopter.FXheliInstance.State == Microsoft.Xna.Framework.Audio.SoundState.Playing)
+                    if (helicopter.FXheliInstance.State == SoundState.Playing)
                     {
 
                         helicopter.FXheliInstance.Stop();
@@ -1125,7 +1125,7 @@ namespace AdamantAntsXBOX
             flag = new Flag();
 
             flag.position = position;
-            flag.type = 2;
+            flag.type = (int)GameConstants.FLAG_PROPERTIES.FLAG_AVAILABLE;
 
             myFlagList.Add(flag);
 
