@@ -59,7 +59,7 @@ namespace AdamantAntsXBOX
             FONTmenu = Content.Load<SpriteFont>("SpriteFonts\\Menu");
 
             logo = Content.Load<Video>("Menu\\Logo");
-            video = Content.Load<Video>("Menu\\Introduction");
+            VIDintro = Content.Load<Video>("Menu\\Introduction");
             VIDoutro = Content.Load<Video>("Menu\\Outro");
 
             // VFXgreyScale and VFXunderwater load the same asset name, so they share one Effect

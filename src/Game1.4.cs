@@ -127,12 +127,12 @@ namespace AdamantAntsXBOX
   
 					if (videoPlayer.State == MediaState.Stopped)
 					{
-						// The same video player then plays `video` for the ProfileLoad state.
+						// The same video player then plays `VIDintro` for the ProfileLoad state.
 						// endKeyTimer is reset so the one-second skip guard applies to that video
 						// too.
 						player.gameState = GameState.ProfileLoad;
 
-						videoPlayer.Play(video);
+						videoPlayer.Play(VIDintro);
 						player.endKeyTimer = 0;
 					}
 				}
@@ -2098,11 +2098,11 @@ namespace AdamantAntsXBOX
 
                                                 // Selecting one ant clears the selection on all the
                                                 // others, so at most one ant is aimed at a time.
-                                                foreach (Ant unSelectedants in myAntList)
+                                                foreach (Ant otherAnt in myAntList)
                                                 {
-                                                    if (ant != unSelectedants)
+                                                    if (ant != otherAnt)
                                                     {
-                                                        unSelectedants.isSelected = false;
+                                                        otherAnt.isSelected = false;
                                                     }
                                                 }
 

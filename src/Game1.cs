@@ -76,7 +76,7 @@ namespace AdamantAntsXBOX
         Camera2D camera;
 
         //video and videoplayer for huey animation and intros
-        Video video,
+        Video VIDintro,
         VIDoutro,
         logo;
         /// <summary>
