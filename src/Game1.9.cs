@@ -775,7 +775,7 @@ a.position +=  a.catapultLaunchDirection;
 a.catapultLaunchDirection +=  a.catapultGravity / 5;
 a.position +=  a.catapultLaunchDirection;
 // The ant is rotated to face along its flight path.
-a.rotation = (float)Math.Atan2((double)a.catapultLaunchDirection.X,(double)-a.catapultLaunchDirection.Y);
+a.rotation = (float)Math.Atan2(a.catapultLaunchDirection.X, -a.catapultLaunchDirection.Y);
 }
 }else{
 if (!a.isSelected)
